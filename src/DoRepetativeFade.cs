@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// Blinks an Image or, failing that, a SpriteRenderer between full alpha and from, forever.
+/// </summary>
+public class DoRepetativeFade : MonoBehaviour
+{
+    [SerializeField] Image image;
+    [SerializeField] SpriteRenderer spriteRenderer;
+
+    [SerializeField] float duration = .1f;
+    [SerializeField] float from;
+
+    void OnEnable()
+    {
+      if(image != null)
+        {
+            // Infinite yoyo loop; each enable adds another tween on the same target.
+            image.DOFade(from, duration).From(1).SetLoops(-1, LoopType.Yoyo);
+        }
+        else if(spriteRenderer != null)
+        {
+            spriteRenderer.DOFade(from , duration).From(1).SetLoops(-1 , LoopType.Yoyo);
+        }
+        else
+        {
+            Debug.LogWarning("Initilize Something Please, what should i Fade?");
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SpitFallGroup : MonoBehaviour
+{
+    [SerializeField] private List<GameObject> fallenSpits;
+    private GameObject selected;
+    private Transform playerTransform;
+
+    private void Awake()
+    {
+
+        playerTransform = Refrences.current.player.transform;
+    }
+
+
+
+    private void OnEnable()
+    {
+        int i = 0;
+        foreach (var spit in fallenSpits)
+        {
+            i++;
+            spit.SetActive(true);
+            // 2 % i is zero only for i of 1 and 2, so just the first two spits are moved onto the
+            // player.
+            if (2 % i == 0)
+            {
+                spit.transform.position = playerTransform.position;
+            }
+
+        }
+        // One random spit is switched off again, leaving a gap in the pattern.
+        selected = fallenSpits[Random.Range(0, fallenSpits.Count)];
+        selected.SetActive(false);
+
+        // From 3 seconds on, the group checks once a second and disables itself once every spit is
+        // inactive.
+        InvokeRepeating("DisableCheck", 3f, 1);
+    }
+
+    private void DisableCheck()
+    {
+        foreach (var spit in fallenSpits)
+        {
+            if (spit.activeInHierarchy)
+            {
+                return;
+            }
+        }
+        gameObject.SetActive(false);
+    }
+
+
+}
