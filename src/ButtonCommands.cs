@@ -78,7 +78,7 @@ public class ButtonCommands : MonoBehaviour
             AdManager.DoubleCoinRewardConfiguration();
             return;
         }
-        AdManager.ShowAdd(GiftType.DoubleCoin); 
+        AdManager.ShowAdd(GiftType.CoinBag); 
     }
     /// <summary>
     /// Mirror of Resume: the same three UI members are toggled the opposite way, then time is

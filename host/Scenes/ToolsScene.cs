@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Make = Build;
+
+/// <summary>
+/// Scene 4, Tools: the developers' test bench (gun price tools, a speed test, the old boundary, the
+/// auto-namer, a missile launcher with targets) and the codeless shop with its vehicle.
+/// </summary>
+public static class ToolsScene
+{
+    public static void Build()
+    {
+        Shared.MainCamera();
+        Shared.AudioManager();
+        Make.Obj("UniversalSpeed").AddComponent<UniversalSpeed>();
+        Make.Obj("Targeter").AddComponent<Targeter>();
+        var pool = Make.Obj("UniversalPool").AddComponent<UniversalPool>();
+        foreach (var f in typeof(UniversalPool).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+        {
+            if (f.FieldType == typeof(List<GameObject>)) f.SetValue(pool, new List<GameObject>());
+        }
+        Make.Set(pool, "missile", Effects.Missile());
+        Make.Set(pool, "explotionObject", Effects.Explosion());
+
+        Make.Add<Factor>(Make.Obj("Factor"), ("guns", Guns.All()));
+        Make.Add<CalulateTheTotalGunPrices>(Make.Obj("GunPrices"), ("feriGuns", Guns.Feri.ToArray()), ("miniFeriGuns", Guns.MiniFeri.ToArray()));
+
+        var canvas = Shared.Canvas("Canvas").transform;
+        var distance = Shared.Ui("Distance", canvas, -700, 450).AddComponent<Text>();
+        var timer = Shared.Ui("Timer", canvas, -700, 400).AddComponent<Text>();
+        var mover = Make.Obj("SpeedTest");
+        Make.Add<SpriteRenderer>(mover, ("sprite", Make.Sprite("SpeedTest", 0.5f, 0.5f)));
+        Make.Add<MoveSpeedUnityTest>(mover, ("speed", 1f), ("xPos", distance), ("elapsedTime", timer));
+
+        var bounded = Make.Obj("OldBoundry", null, new Vector3(50, 50, 0));
+        Make.Add<SpriteRenderer>(bounded, ("sprite", Make.Sprite("Box", 1f, 1f)));
+        bounded.AddComponent<OldBoundryScript>();
+
+        var unnamed = Make.Obj("Unnamed", null, new Vector3(-3, -3, 0));
+        Make.Add<SpriteRenderer>(unnamed, ("sprite", Make.Sprite("Tree", 1f, 2f)));
+        unnamed.AddComponent<AutoSetName>();
+
+        Make.Obj("ObjectWanter", null, new Vector3(-6, 0, 0)).AddComponent<ObjectWanter>();
+        var properties = ScriptableObject.CreateInstance<EnemyProperties>();
+        properties.name = "TargetProperties";
+        properties.health = 100;
+        Target("Target1", new Vector3(3, 1, 0), properties);
+        Target("Target2", new Vector3(5, -1, 0), properties);
+
+        var vehicle = Make.Obj("Vehicle", null, new Vector3(0, -3, 0));
+        var skin = Make.Add<SpriteRenderer>(vehicle, ("sprite", Make.Sprite("CarDefault", 2f, 1f)));
+        Make.Add<Vehicle>(vehicle, ("skinRenderer", skin), ("skins", new[] { skin.sprite, Make.Sprite("CarPremium", 2f, 1f) }));
+        var console = Shared.Label("Console", canvas, "", 500, 400);
+        Make.Add<CodelessShop>(Make.Obj("CodelessShop"), ("vehicle", vehicle), ("consoleText", console));
+    }
+
+    // A missile target: an enemy that scores no kill and drops no coin.
+    static void Target(string name, Vector3 position, EnemyProperties properties)
+    {
+        var target = Make.Obj(name, null, position);
+        var body = Make.Obj("Body", target.transform);
+        Make.Add<SpriteRenderer>(body, ("sprite", Make.Sprite("Zombie", 0.8f, 1.6f)));
+        body.AddComponent<Animator>();
+        Make.Add<EnemyDeath>(target, ("properties", properties), ("addToKillCounter", false));
+    }
+}

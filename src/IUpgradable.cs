@@ -1,0 +1,7 @@
+/// <summary>
+/// An item that PlayerAttackItems levels up on each later choice.
+/// </summary>
+public interface IUpgradable
+{
+    void Upgrade();
+}

@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of the tests: a fresh world and data folder, the host's scenes, and its commands with
+/// their output captured.
+/// </summary>
+public abstract class HostTest : IDisposable
+{
+    readonly TextWriter console = Console.Out;
+    protected readonly StringWriter output = new StringWriter();
+    protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+    protected HostTest()
+    {
+        Directory.CreateDirectory(dataDir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+        Console.SetOut(output);
+        Scenes.RegisterAll();
+        World.Reset();
+        UnityEngine.Random.InitState(1);
+    }
+
+    /// <summary>Loads a scene by build index, as `load N` does, and runs the frame that loads it.</summary>
+    protected void Load(int scene)
+    {
+        SceneManager.LoadScene(scene);
+        World.Step();
+    }
+
+    /// <summary>Runs host commands; returns what they printed.</summary>
+    protected string Run(params string[] commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (var command in commands) Commands.Execute(command);
+        return output.ToString().Substring(start);
+    }
+
+    /// <summary>The first active GameObject with that name or path suffix.</summary>
+    protected static GameObject Find(string name) => Commands.Find(name);
+
+    /// <summary>Restarts the program on the same data folder: a new world, then scene N.</summary>
+    protected void Restart(int scene)
+    {
+        World.Reset();
+        Load(scene);
+    }
+
+    public void Dispose()
+    {
+        World.Reset();
+        Console.SetOut(console);
+        Assert.DoesNotContain("[exception]", output.ToString());
+        try { Directory.Delete(dataDir, true); } catch (IOException) { }
+    }
+}
