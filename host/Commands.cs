@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using TMPro;
 using UnityEngine;
@@ -79,16 +78,11 @@ public static class Commands
 
     static Vector2 Point(string[] words) => new Vector2(float.Parse(words[1], Inv), float.Parse(words[2], Inv));
 
-    // The world's registry of scene objects in creation order; the stand-in has no public list of them yet
-    // (FindObjectsOfType<Transform> leaves out plain Transforms).
-    static readonly List<GameObject> registry = (List<GameObject>)typeof(World)
-        .GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-
     /// <summary>Every active GameObject of the loaded scenes, in hierarchy order (roots as created, then children depth first).</summary>
     public static List<GameObject> All()
     {
         var list = new List<GameObject>();
-        foreach (var go in registry.ToArray())
+        foreach (var go in World.Objects.ToArray())
         {
             if (go != null && go.transform.parent == null) AddTree(go.transform, list);
         }

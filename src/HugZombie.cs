@@ -60,6 +60,7 @@ public class HugZombie : MonoBehaviour
         // Waits use real time because play is paused while the loot box shows.
         TimeScaler.current.PauseTime(this);
         UIManager.current.lootBoxImage.gameObject.SetActive(true);
+        itemImage = UIManager.current.lootBoxImage.gameObject.GetComponentInChildren<RawImage>();
         ChoseRandomItem();
         yield return new WaitForSecondsRealtime(eventDuration);
         // Time resumes before the item is applied, and the zombie deactivates 1 second later.

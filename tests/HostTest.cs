@@ -57,5 +57,7 @@ public abstract class HostTest : IDisposable
         Console.SetOut(console);
         Assert.DoesNotContain("[exception]", output.ToString());
         try { Directory.Delete(dataDir, true); } catch (IOException) { }
+        // The game keeps its save file beside the folder (persistentDataPath + "SaveFile.json").
+        File.Delete(dataDir + "SaveFile.json");
     }
 }

@@ -11,10 +11,10 @@ public class RunAssets
     public static RunAssets Get() => Assets.Get("Run.Assets", () => new RunAssets());
 
     // health, follow speed, rush speed, game-over distance, coins
-    public readonly EnemyProperties Thin = Enemy("Thin", 50, 1.2f, 4, 0.6f, 1), Bird = Enemy("BirdZombie", 30, 2, 5, 0.6f, 1),
+    public readonly EnemyProperties Thin = Enemy("Thin", 50, 1.2f, 2.5f, 0.6f, 1), Bird = Enemy("BirdZombie", 30, 2, 5, 0.6f, 1),
         Thug = Enemy("Thug", 150, 0.8f, 3, 0.8f, 3), Sheep = Enemy("Sheep", 60, 1.5f, 6, 0.6f, 1),
         Smoke = Enemy("Smoke", 40, 1.5f, 4, 0.6f, 1), Scooter = Enemy("Scooter", 40, 2.5f, 7, 0.6f, 2),
-        Jell = Enemy("Jell", 80, 1.5f, 0, 1, 2), Crowd = Enemy("CrowdZombie", 30, 0.5f, 0, 0.6f, 1),
+        Jell = Enemy("Jell", 1000, 1.5f, 0, 1, 2), Crowd = Enemy("CrowdZombie", 30, 0.5f, 0, 0.6f, 1),
         Scream = Enemy("ScreamBoss", 1000, 0, 0, 1, 100), Kid = Enemy("KidBoss", 1200, 0, 0, 1, 150),
         Gorilla = Enemy("GorillaBoss", 1500, 0, 0, 1, 200), Tricycle = Enemy("TricycleBoss", 1800, 0, 0, 1, 250),
         Foot = Enemy("FootBoss", 2000, 0, 0, 1, 300);

@@ -32,7 +32,7 @@ public class RunPrefabs
         LostBaby = Prefab("LostBaby", 0.5f, 0.7f);
         LostBaby.AddComponent<StaticObjectMovmentAndDisable>();
         var bomb = Prefab("Bomb", 1f, 1f);
-        Build.Add<Bomb>(bomb, ("enemies", new List<EnemyDeath>()));
+        bomb.AddComponent<Bomb>();
         HugZombie = Prefab("HugZombie");
         Gfx(HugZombie, "HugZombie", 1f, 2f);
         HugZombie.AddComponent<StaticObjectMovmentAndDisable>();
@@ -115,7 +115,7 @@ public class RunPrefabs
         var spit = Build.Obj("Spit", KidBoss.transform, new Vector3(0.8f, 0.5f, 0));
         Sprite(spit, "Spit", 0.5f, 0.5f);
         spit.AddComponent<Spit>();
-        Build.Add<global::KidBoss>(KidBoss, ("spit", spit), ("spitFallGroup", SpitFallGroup()), ("spitFallGroupList", new List<GameObject>()));
+        Build.Add<global::KidBoss>(KidBoss, ("spit", spit), ("spitFallGroup", SpitFallGroup()));
         Gorilla = Boss("GorillaBoss", a.Gorilla, 2.5f, 2.5f, -5.5f, 0f, true);
         Gorilla.AddComponent<global::Gorilla>();
         Tricycle = Boss("TricycleBoss", a.Tricycle, 2.5f, 2f, -6f, 0f, true);
@@ -130,8 +130,7 @@ public class RunPrefabs
         var line = Build.Obj("Line", rope.transform);
         Sprite(line, "RopeLine", 3f, 0.1f);
         Build.Add<RopeScale>(line, ("startPos", hand.transform), ("endPos", lasso.transform));
-        var tricycle = Build.Add<TricycleBoss>(Tricycle, ("Rope", rope), ("RopeGFX", ropeInHand), ("scooterZombie", Scooter),
-            ("scooterZombiePool", new List<GameObject>()));
+        var tricycle = Build.Add<TricycleBoss>(Tricycle, ("Rope", rope), ("RopeGFX", ropeInHand), ("scooterZombie", Scooter));
         // The inspector's listeners on the boss's death (a clone calls its own rope and boss).
         var onDeath = new UnityEvent();
         onDeath.AddListener(lassoRope.CallPlayerUnstuckIfBossDied);

@@ -15,10 +15,10 @@ public static class MainMenuScene
         var feri = Guns.Feri;
         var miniFeri = Guns.MiniFeri;
         Shared.AudioManager();
-        Make.Add<PlayerData>(Make.Obj("PlayerData"), ("boughtGunsIds", new List<string>()), ("feriGun", feri[0]),
-            ("miniFeriGun", miniFeri[0]), ("defualtGunsId", new[] { feri[0].ID, miniFeri[0].ID }));
+        Make.Add<PlayerData>(Make.Obj("PlayerData"), ("feriGun", feri[0]), ("miniFeriGun", miniFeri[0]),
+            ("defualtGunsId", new[] { feri[0].ID, miniFeri[0].ID }));
         Make.Obj("AdManager").AddComponent<AdManager>();
-        Make.Add<PlayAAudioClip>(Make.Obj("MenuMusic"), ("soundName", Shared.MenuMusic), ("isSoundNotMusic", false));
+        Make.Add<PlayAAudioClip>(Make.Obj("MenuMusic"), ("soundName", Shared.Music), ("isSoundNotMusic", false));
         var fps = Make.Obj("FrameRate");
         fps.AddComponent<FrameRate>();
         fps.AddComponent<TargetFPS>();

@@ -39,7 +39,7 @@ public static class RunWorld
         // The HUD: UIManager finds its members among its children.
         var hud = Shared.Canvas("HUD");
         var h = hud.transform;
-        Make.Add<UIManager>(hud, ("uiMembers", new List<UIMemeber>()));
+        hud.AddComponent<UIManager>();
         var bar = Member("UpgradeBar", h, UIMemeberType.UpgradeBar, 0, 480);
         bar.AddComponent<Image>().sprite = Make.Sprite("UpgradeBarFrame", 6f, 0.4f);
         Shared.Image("Fill", bar.transform, Make.Sprite("UpgradeBarFill", 6f, 0.4f), 0, 0, true);
@@ -93,8 +93,8 @@ public static class RunWorld
 
         // The boundary's two areas: the normal one and the narrower one while a boss stands on the left.
         var boundary = Make.Obj("Boundary");
-        var normalArea = Sprite("StandardBoundary", boundary.transform, "Boundary", 14f, 5.5f, 0, -0.75f);
-        var bossArea = Sprite("BossBoundary", boundary.transform, "BossBoundary", 11f, 5.5f, 1.5f, -0.75f);
+        var normalArea = Sprite("StandardBoundary", boundary.transform, "Boundary", 14f, 7f, 0, -0.7f);
+        var bossArea = Sprite("BossBoundary", boundary.transform, "BossBoundary", 11f, 7f, 1.5f, -0.7f);
         normalArea.enabled = bossArea.enabled = false;
         var bound = Make.Add<Boundary>(boundary, ("standardRendererBoundry", normalArea), ("bossTimeRendererBoundry", bossArea));
 
@@ -118,7 +118,7 @@ public static class RunWorld
         };
         Make.Add<EnvironmentSpawner>(spawners, ("street", a.Street), ("tutorial", a.Tutorial), ("labratory", a.Labratory),
             ("desert", a.Desert), ("military", a.Military), ("jungle", a.Jungle), ("mountain", a.Mountain), ("tunnel", a.Tunnel),
-            ("justTunnelWall", a.TunnelWall), ("graphicalObject", p.GraphicalObject), ("GraphicalObjectPool", new List<GameObject>()),
+            ("justTunnelWall", a.TunnelWall), ("graphicalObject", p.GraphicalObject),
             ("backGroundSpriteRenderer", background), ("playerTransorm", player.transform), ("playerMove", player.GetComponent<Move>()),
             ("wallet", wallet), ("baby", babies), ("pattersList", curves));
         if (!tutorial) spawners.AddComponent<ItemSpawner>();
@@ -128,7 +128,7 @@ public static class RunWorld
 
         if (!tutorial)
         {
-            var obstacle = Sprite("Obstacle", null, "Obstacle", 1f, 1f, 25f, -1f).gameObject;
+            var obstacle = Sprite("Obstacle", null, "Obstacle", 1f, 1f, 40f, 1.5f).gameObject;
             obstacle.AddComponent<AutoSetSpriteOrder>();
             obstacle.AddComponent<StaticObjectMovmentAndDisable>();
             obstacle.AddComponent<Obstacle>();
@@ -212,11 +212,7 @@ public static class RunWorld
 
     static void FillPool(UniversalPool pool, RunPrefabs p)
     {
-        void Pool(string field, GameObject prefab)
-        {
-            Make.Set(pool, field, prefab);
-            Make.Set(pool, field + "List", new List<GameObject>());
-        }
+        void Pool(string field, GameObject prefab) => Make.Set(pool, field, prefab);
         Pool("bullet", Guns.BulletPrefab(GunData.BulletType.Normal));
         Pool("lazerBullet", Guns.BulletPrefab(GunData.BulletType.Lazer));
         Pool("explosiveBullet", Guns.BulletPrefab(GunData.BulletType.Explosive));
@@ -287,7 +283,7 @@ public static class RunWorld
         var choices = new[] { ItemButton("Item1", a, -300), ItemButton("Item2", a, 300) };
         var upgradeMenu = Shared.Ui("UpgradeMenu", h);
         foreach (var choice in choices) choice.transform.SetParent(upgradeMenu.transform, false);
-        Make.Add<ItemInitializer>(upgradeMenu, ("itemsData", a.Items), ("buttons", new List<ButtomData>()));
+        Make.Add<ItemInitializer>(upgradeMenu, ("itemsData", a.Items));
 
         var over = Shared.Ui("GameOverMenu", h, 0, 0, false);
         var revive = Shared.Ui("RevivePanel", over.transform, 0, 0, false);

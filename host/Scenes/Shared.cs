@@ -9,13 +9,14 @@ using UnityEngine.UI;
 /// </summary>
 public static class Shared
 {
-    public const string MenuMusic = "MenuMusic";
-    public const string RunMusic = "RunMusic";
+    /// <summary>The one music every scene's PlayAAudioClip plays: the persistent AudioManager keeps one track going across scenes.</summary>
+    public const string Music = "Music";
+    public const string RunMusic = Music;
 
     // Every sound name src/ plays, with its length in seconds; looping ones are stopped by name.
     static readonly (string name, float seconds, bool loop)[] SoundList =
     {
-        (MenuMusic, 60f, true), (RunMusic, 90f, true), ("Treadmill", 2f, true), ("Buy", 1f, false),
+        (Music, 90f, true), ("Treadmill", 2f, true), ("Buy", 1f, false),
         ("Coin", 0.3f, false), ("Count", 0.5f, false), ("Revive", 1.5f, false), ("Reload", 0.8f, false),
         ("Alert", 1.5f, false), ("Scream", 2f, false), ("FootBoss", 1.5f, false), ("Gorilla", 2f, true),
         ("Tricycle", 2f, true), ("Spit", 0.5f, false), ("Jell", 1f, true), ("Gerd", 1f, false),
@@ -40,12 +41,12 @@ public static class Shared
         return go;
     }
 
-    /// <summary>The main camera, tagged MainCamera, orthographic.</summary>
-    public static Camera MainCamera(float size = 5f)
+    /// <summary>The main camera, tagged MainCamera.</summary>
+    public static Camera MainCamera()
     {
         var go = Build.Obj("Main Camera", null, new Vector3(0, 0, -10));
         go.tag = "MainCamera";
-        return Build.Add<Camera>(go, ("orthographicSize", size));
+        return go.AddComponent<Camera>();
     }
 
     /// <summary>A screen-space canvas root.</summary>

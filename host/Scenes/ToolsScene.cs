@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Make = Build;
@@ -12,17 +10,14 @@ public static class ToolsScene
 {
     public static void Build()
     {
-        Shared.MainCamera();
+        // The screen's bottom-left corner at the world origin: OldBoundryScript takes screen point (673, 378) for the
+        // positive corner of its bounds.
+        var camera = Shared.MainCamera();
+        camera.transform.position = new Vector3(camera.orthographicSize * camera.aspect, camera.orthographicSize, -10);
         Shared.AudioManager();
         Make.Obj("UniversalSpeed").AddComponent<UniversalSpeed>();
         Make.Obj("Targeter").AddComponent<Targeter>();
-        var pool = Make.Obj("UniversalPool").AddComponent<UniversalPool>();
-        foreach (var f in typeof(UniversalPool).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-        {
-            if (f.FieldType == typeof(List<GameObject>)) f.SetValue(pool, new List<GameObject>());
-        }
-        Make.Set(pool, "missile", Effects.Missile());
-        Make.Set(pool, "explotionObject", Effects.Explosion());
+        Make.Add<UniversalPool>(Make.Obj("UniversalPool"), ("missile", Effects.Missile()), ("explotionObject", Effects.Explosion()));
 
         Make.Add<Factor>(Make.Obj("Factor"), ("guns", Guns.All()));
         Make.Add<CalulateTheTotalGunPrices>(Make.Obj("GunPrices"), ("feriGuns", Guns.Feri.ToArray()), ("miniFeriGuns", Guns.MiniFeri.ToArray()));

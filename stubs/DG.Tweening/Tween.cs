@@ -265,9 +265,8 @@ namespace DG.Tweening
             path = makePath();
         }
 
-        protected override void Shift()
-        {
-        }
+        // An incremental loop shakes around where the last loop ended.
+        protected override void Shift() => start = get();
 
         protected override void SetAt(float eased)
         {

@@ -5,20 +5,13 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal AnimatorStateInfo(int hash, float normalizedTime)
+        internal AnimatorStateInfo(float normalizedTime)
         {
-            shortNameHash = hash;
             this.normalizedTime = normalizedTime;
         }
 
-        public int shortNameHash { get; }
-
         /// <summary>Loops played so far: the integer part counts whole loops.</summary>
         public float normalizedTime { get; }
-
-        public float length => 1f;
-
-        public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash;
     }
 
     public class Animator : Behaviour
@@ -60,7 +53,7 @@ namespace UnityEngine
             seconds = normalizedTime;
         }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, seconds);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(seconds);
 
         void Update()
         {

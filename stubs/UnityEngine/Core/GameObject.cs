@@ -28,15 +28,11 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        /// <summary>A new object of the active scene; a RectTransform among the types replaces its Transform.</summary>
-        public GameObject(string name = "New Game Object", params Type[] components)
-            : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, false)
+        /// <summary>A new object of the active scene (woken at once, or after the scene builder when one runs).</summary>
+        public GameObject(string name)
+            : this(name, false, false)
         {
             World.Register(this);
-            foreach (var type in components)
-            {
-                if (!typeof(Transform).IsAssignableFrom(type)) AddComponent(type);
-            }
         }
 
         // An object outside the scene: a prefab root, or a clone under construction.

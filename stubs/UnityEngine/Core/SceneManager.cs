@@ -107,7 +107,8 @@ namespace UnityEngine
                 building = false;
             }
             WakeAll();
-            SendToAll("OnLevelWasLoaded", next.buildIndex);
+            // As in a player, the first scene loaded at start (or after a reset) gets no OnLevelWasLoaded.
+            if (old.buildIndex >= 0) SendToAll("OnLevelWasLoaded", next.buildIndex);
         }
     }
 }

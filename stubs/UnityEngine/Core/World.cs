@@ -51,7 +51,15 @@ namespace UnityEngine
             while (e is System.Reflection.TargetInvocationException && e.InnerException != null) e = e.InnerException;
             var frame = new System.Diagnostics.StackTrace(e, false).GetFrame(0);
             var method = frame?.GetMethod();
-            string where = method == null ? "" : $" at {method.DeclaringType?.Name}.{method.Name}";
+            var type = method?.DeclaringType;
+            string name = method?.Name;
+            if (type != null && type.Name.StartsWith("<") && type.DeclaringType != null)
+            {
+                // A coroutine's iterator: name the game's method, not the compiler's class.
+                name = type.Name.Substring(1, type.Name.IndexOf('>') - 1);
+                type = type.DeclaringType;
+            }
+            string where = method == null ? "" : $" at {type?.Name}.{name}";
             Console.WriteLine($"[exception] {e.GetType().Name}: {e.Message}{where}");
         }
     }

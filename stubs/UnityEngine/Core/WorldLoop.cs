@@ -14,6 +14,9 @@ namespace UnityEngine
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
+
+        /// <summary>The scene objects in creation order (the host's `show` and `click` walk them).</summary>
+        public static IReadOnlyList<GameObject> Objects => objects;
         static readonly List<Component> components = new List<Component>();
         static readonly Dictionary<Type, List<Component>> byType = new Dictionary<Type, List<Component>>();
         static readonly Dictionary<Type, List<List<Component>>> lookups = new Dictionary<Type, List<List<Component>>>();

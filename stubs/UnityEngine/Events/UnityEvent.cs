@@ -6,46 +6,22 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
-    /// <summary>The listener list shared by the UnityEvent kinds.</summary>
     [Serializable]
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        readonly List<Delegate> listeners = new List<Delegate>();
+        readonly List<UnityAction> listeners = new List<UnityAction>();
 
-        public void RemoveAllListeners() => listeners.Clear();
-
-        protected void Add(Delegate listener)
+        public void AddListener(UnityAction call)
         {
-            if (listener != null) listeners.Add(listener);
+            if (call != null) listeners.Add(call);
         }
 
-        protected void Remove(Delegate listener) => listeners.Remove(listener);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
 
-        protected void Call(Action<Delegate> run)
+        /// <summary>Calls every listener in order; one that throws is logged and the rest still run.</summary>
+        public void Invoke()
         {
-            foreach (var listener in listeners.ToArray()) World.Guard(() => run(listener));
+            foreach (var listener in listeners.ToArray()) World.Guard(() => listener());
         }
-    }
-
-    [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) => Add(call);
-
-        public void RemoveListener(UnityAction call) => Remove(call);
-
-        public void Invoke() => Call(d => ((UnityAction)d)());
-    }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0> call) => Add(call);
-
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
-
-        public void Invoke(T0 arg0) => Call(d => ((UnityAction<T0>)d)(arg0));
     }
 }

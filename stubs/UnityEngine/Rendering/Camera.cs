@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         static readonly List<Camera> cameras = new List<Camera>();
 
-        public bool orthographic = true;
-
         public float orthographicSize = 5f;
 
         /// <summary>The active, enabled camera tagged MainCamera, or null.</summary>
@@ -29,16 +27,6 @@ namespace UnityEngine
                 c.x + (position.x / Screen.width * 2f - 1f) * orthographicSize * aspect,
                 c.y + (position.y / Screen.height * 2f - 1f) * orthographicSize,
                 c.z + position.z);
-        }
-
-        /// <summary>A world point to screen pixels; z is its distance in front of the camera.</summary>
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 c = transform.position;
-            return new Vector3(
-                ((position.x - c.x) / (orthographicSize * aspect) + 1f) / 2f * Screen.width,
-                ((position.y - c.y) / orthographicSize + 1f) / 2f * Screen.height,
-                position.z - c.z);
         }
 
         /// <summary>Whether a world box overlaps the view rectangle.</summary>

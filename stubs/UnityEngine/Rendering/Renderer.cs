@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public int sortingOrder;
 
-        public string sortingLayerName = "Default";
-
         /// <summary>Seen by a camera at the end of the last frame.</summary>
         [field: System.NonSerialized]
         public bool isVisible { get; private set; }

@@ -3,15 +3,11 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public float pixelsPerUnit { get; private set; } = 100f;
-
         /// <summary>The sprite's box in its own space, centred on the pivot.</summary>
         public Bounds bounds { get; private set; }
 
         /// <summary>The pixel rectangle in the texture.</summary>
         public Rect rect { get; private set; }
-
-        public Texture2D texture { get; private set; }
 
         /// <summary>A blank placeholder sprite of a size in world units.</summary>
         public static Sprite Create(string name, float width, float height)
@@ -21,8 +17,7 @@ namespace UnityEngine
             {
                 name = name,
                 bounds = new Bounds(Vector3.zero, new Vector3(width, height, 0f)),
-                rect = new Rect(0f, 0f, w, h),
-                texture = new Texture2D(w, h) { name = name }
+                rect = new Rect(0f, 0f, w, h)
             };
         }
     }

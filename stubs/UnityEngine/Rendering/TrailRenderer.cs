@@ -10,8 +10,6 @@ namespace UnityEngine
 
         public float time = 5f;
 
-        public bool emitting = true;
-
         public int positionCount => points.Count;
 
         public void Clear() => points.Clear();
@@ -20,7 +18,7 @@ namespace UnityEngine
         {
             float now = Time.time;
             points.RemoveAll(p => now - p.at > time);
-            if (!enabled || !emitting) return;
+            if (!enabled) return;
             Vector3 here = transform.position;
             if (points.Count == 0 || points[points.Count - 1].point != here) points.Add((here, now));
         }

@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.Canvas: the root of a UI tree, with its sorting order (nothing is drawn).
+// Stand-in for UnityEngine.Canvas: the root component of a UI tree (nothing is drawn, so it keeps no state).
 namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
     }
 }

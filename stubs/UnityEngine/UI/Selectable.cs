@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Selectable / Button / Toggle: clickable UI with their UnityEvents.
+// Stand-in for UnityEngine.UI.Selectable / Button / Toggle: interactable UI, the Button's onClick and the Toggle's check state.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -22,25 +22,6 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        [Serializable]
-        public class ToggleEvent : UnityEvent<bool>
-        {
-        }
-
-        bool on = true;
-
-        public ToggleEvent onValueChanged = new ToggleEvent();
-
-        /// <summary>The check state; a change invokes onValueChanged.</summary>
-        public bool isOn
-        {
-            get => on;
-            set
-            {
-                if (on == value) return;
-                on = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public bool isOn = true;
     }
 }
