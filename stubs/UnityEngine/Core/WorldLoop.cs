@@ -132,7 +132,11 @@ namespace UnityEngine
                 foreach (var f in typeof(Hooks).GetFields())
                 {
                     var m = FindMethod(type, f.Name);
-                    if (m != null && m.GetParameters().Length == 0) f.SetValue(h, Compile(m));
+                    if (m == null || m.GetParameters().Length != 0) continue;
+                    // A Start written as a coroutine runs as one, as Unity does (Bird).
+                    if (f.Name == nameof(Hooks.Start) && m.ReturnType == typeof(System.Collections.IEnumerator))
+                        f.SetValue(h, (Action<object>)(o => StartRoutine((MonoBehaviour)o, (System.Collections.IEnumerator)m.Invoke(o, null), m.Name)));
+                    else f.SetValue(h, Compile(m));
                 }
                 hooks[type] = h;
             }

@@ -1,0 +1,213 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class DeathTests : HostTest
+{
+    [Fact]
+    public void ExtraLifeBoughtAtTheStartTakesOneHit()
+    {
+        StartRun(60);
+        Run("click ExtraLife/Button");
+        Assert.Equal(10, PlayerData.current.coins);
+        Assert.Null(Find("ExtraLife/Button"));
+        Assert.NotNull(Find("ExtraLifeIcon"));
+
+        DeathEvent.current.CallDeathEvent();
+        Run("wait 2.1");
+        Assert.True(Player.activeSelf);
+        Assert.Null(Find("ExtraLifeIcon"));
+        DeathEvent.current.CallDeathEvent();
+        Assert.False(Player.activeSelf);
+    }
+
+    [Fact]
+    public void ExtraLifeIsOfferedOnlyAboveFiftyCoinsAndForThreeSeconds()
+    {
+        StartRun(50);
+        Assert.Null(Find("ExtraLife/Button"));
+        PlayerData.current.AddCoinAndSave(1);
+        Run("load 2", "wait 0.1");
+        Assert.NotNull(Find("ExtraLife/Button"));
+        Run("wait 3");
+        Assert.Null(Find("ExtraLife/Button"));
+        Assert.Equal(51, PlayerData.current.coins);
+    }
+
+    [Fact]
+    public void FirstDeathOffersAReviveThatClearsTheEnemiesAndTheSecondCountsTheRun()
+    {
+        Load(2);
+        Run("wait 10");
+        Assert.NotEmpty(Targeter.current.enemyList);
+        DeathEvent.current.CallDeathEvent();
+        Assert.False(Player.activeSelf);
+        Run("wait 1");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotNull(Find("RevivePanel/Skip"));
+        Assert.Null(Find("GameOverMenu/GameOver"));
+
+        Run("click Revive");
+        Assert.True(Player.activeSelf);
+        Assert.Empty(Targeter.current.enemyList);
+        Assert.NotNull(Find("Flash"));
+        Assert.Null(Find("GameOverMenu"));
+        Run("wait 1.9");
+        Assert.Equal(0f, Time.timeScale);
+        Run("wait 0.2");
+        Assert.Equal(1f, Time.timeScale);
+        DeathEvent.current.CallDeathEvent();
+        Assert.True(Player.activeSelf);
+
+        Run("wait 2.1");
+        One<PlayerWallet>().AddCoin(7);
+        KillCounter.current.AddKill();
+        DeathEvent.current.CallDeathEvent();
+        Run("wait 1.1");
+        Assert.NotNull(Find("GameOver/Distance"));
+        Assert.Null(Find("RevivePanel"));
+        Assert.Null(Find("GameOver/Restart"));
+        Run("wait 3");
+        Assert.Equal(((int)TimerAndDistance.currnet.elapsedDistance).ToString(), Text("Distance"));
+        Assert.Equal(One<PlayerWallet>().coinStorage.ToString(), Text("CoinCount"));
+        Assert.Equal(((int)KillCounter.current.totalKillCount).ToString(), Text("KillCount"));
+        Assert.NotNull(Find("GameOver/Restart"));
+    }
+
+    [Fact]
+    public void DoubleCoinAdDoublesTheRunsCoinsAndRestartAndMenuBankThem()
+    {
+        StartRun(0);
+        var wallet = One<PlayerWallet>();
+        wallet.AddCoin(7);
+        int coins = wallet.coinStorage;
+        Die();
+        Run("click Ad", "wait 1");
+        Assert.Equal(2 * coins, wallet.coinStorage);
+        Assert.Equal((2 * coins).ToString(), Text("CoinCount"));
+        Assert.Contains("[host] no button Ad", Run("click Ad"));
+
+        Run("click GameOver/Restart", "wait 0.1");
+        Assert.Equal(2 * coins, PlayerData.current.coins);
+        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
+        wallet = One<PlayerWallet>();
+        wallet.AddCoin(3);
+        int second = wallet.coinStorage;
+        Die();
+        Run("click Ad", "click GameOver/Menu", "wait 0.1");
+        Assert.Equal(2 * coins + 2 * second, PlayerData.current.coins);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndShowsTheOwnedItemsInSlotsAndResumeGoesOn()
+    {
+        Load(2);
+        var items = One<PlayerAttackItems>();
+        items.Mine();
+        items.Bird();
+        items.ShootSpeed();
+        items.ShootSpeed();
+        Run("wait 0.1", "click Pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Null(Find("Pause"));
+        Assert.NotNull(Find("PauseMenu/Resume"));
+        Assert.Equal(new[] { "BirdIcon", "MineIcon", null, "ShootSpeedIcon", null }, new[] { 0, 1, 2, 4, 5 }.Select(i => Sprite(i, "itemImage")));
+        Assert.Equal("Star1", Sprite(0, "starImage"));
+        Assert.Equal("Star2", Sprite(4, "starImage"));
+        float distance = TimerAndDistance.currnet.elapsedDistance;
+        Run("wait 1");
+        Assert.Equal(distance, TimerAndDistance.currnet.elapsedDistance);
+
+        Run("click Resume");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Null(Find("PauseMenu"));
+        items.Bird();
+        Run("wait 1", "click Pause");
+        Assert.True(TimerAndDistance.currnet.elapsedDistance > distance);
+        Assert.Equal("Star2", Sprite(0, "starImage"));
+        Assert.Null(Sprite(2, "itemImage"));
+    }
+
+    [Fact]
+    public void AnObstacleHoldsAndCarriesThePlayerBehindTheLeftEdgeWhichEndsTheRun()
+    {
+        Load(2);
+        Run("wait 4.6");
+        var obstacle = One<Obstacle>().transform;
+        var stuck = One<PlayerObstacleStuck>();
+        Run("press space", "wait 0.1");
+        obstacle.position = Player.transform.position;
+        Run("wait 0.1");
+        Assert.False((bool)Build.Get(stuck, "isStuck"));
+
+        Run("wait 1.5");
+        obstacle.position = Player.transform.position;
+        One<JumpObstacle>().transform.position = Player.transform.position;
+        Assert.Contains("hited to obstacle", Run("wait 0.1"));
+        Assert.True((bool)Build.Get(stuck, "isStuck"));
+        Assert.False(Boundary.current.enabled);
+        Run("wait 1");
+        Assert.Equal(obstacle.position.x, Player.transform.position.x, 0.1);
+
+        Run("wait 2.5");
+        Assert.True(Player.transform.position.x < Boundary.current.negativeXValue - 0.5f);
+        Assert.False(Player.GetComponent<Move>().enabled);
+        Run("wait 1.5");
+        Assert.False(Player.activeSelf);
+        Assert.NotNull(Find("RevivePanel/Revive"));
+    }
+
+    [Fact]
+    public void RunEffectsFollowTheSoundSettingAndMusicTheMusicSetting()
+    {
+        PlayerPrefs.SetInt("Sound", 1);
+        Load(2);
+        Die(skip: false);
+        Run("click Revive");
+        Assert.True(Source(Shared.Music).isPlaying);
+        Assert.False(Source("Revive").isPlaying);
+
+        PlayerPrefs.SetInt("Sound", 0);
+        PlayerPrefs.SetInt("Music", 1);
+        Restart(2);
+        Die(skip: false);
+        Run("click Revive");
+        Assert.False(Source(Shared.Music).isPlaying);
+        Assert.True(Source("Revive").isPlaying);
+    }
+
+    static GameObject Player => Refrences.current.player;
+
+    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    // A run started from the main menu's Play (tutorial seen) with that many coins saved.
+    void StartRun(int savedCoins)
+    {
+        Load(1);
+        PlayerPrefs.SetInt("Tutorial", 1);
+        PlayerData.current.AddCoinAndSave(savedCoins);
+        Run("click Play", "wait 0.1");
+    }
+
+    // A hit that kills; skipping the revive shows the game over once its counts are done.
+    void Die(bool skip = true)
+    {
+        DeathEvent.current.CallDeathEvent();
+        Run("wait 1.1");
+        if (skip) Run("click Skip", "wait 3");
+    }
+
+    static string Text(string name) => Find("GameOver/" + name).GetComponent<TMPro.TMP_Text>().text;
+
+    static string Sprite(int slot, string image) =>
+        ((Image)Build.Get(Find("PauseMenu/Slot" + slot).GetComponent<Slot>(), image)).sprite?.name;
+
+    static AudioSource Source(string sound) =>
+        AudioManager.current.gameObject.GetComponents<AudioSource>().FirstOrDefault(a => a.clip.name == sound);
+}

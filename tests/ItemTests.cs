@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// A run of scene 2 with the helpers the item and boss tests share: frames until a condition,
+/// the pool's lists, enemies held in place and a player kept alive.
+/// </summary>
+public abstract class RunStateTest : HostTest
+{
+    protected Transform player;
+    protected PlayerWallet wallet;
+    protected EnemySpawner spawner;
+
+    /// <summary>Starts scene 2 (tutorial done: 13 kills to an upgrade) and lets the player run in.</summary>
+    protected void StartRun()
+    {
+        PlayerPrefs.SetInt("Tutorial", 1);
+        Load(2);
+        Run("wait 3");
+        player = Refrences.current.player.transform;
+        wallet = Object.FindObjectOfType<PlayerWallet>();
+        spawner = Object.FindObjectOfType<EnemySpawner>();
+    }
+
+    /// <summary>Stops the enemy waves and the item spawner, so only what a test places is in play.</summary>
+    protected void Quiet()
+    {
+        spawner.StopAllCoroutines();
+        Object.FindObjectOfType<ItemSpawner>().StopAllCoroutines();
+    }
+
+    /// <summary>
+    /// Keeps long runs alive: DeathEvent ignores hits while its invulnerability flag is up, and an
+    /// endless invulnerability never clears it.
+    /// </summary>
+    protected static void KeepAlive()
+    {
+        Build.Set(DeathEvent.current, "justCalled", true);
+        Build.Set(DeathEvent.current, "invulnerabilityDuration", float.PositiveInfinity);
+    }
+
+    /// <summary>Runs frames until the condition holds (true) or the seconds pass (false), taking any upgrade offered.</summary>
+    protected bool Until(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * 60; i++)
+        {
+            if (done()) return true;
+            if (Time.timeScale == 0 && Find("Item1") != null) Run("click Item1");
+            World.Step();
+        }
+        return done();
+    }
+
+    protected static List<GameObject> Pool(string list) => (List<GameObject>)Build.Get(UniversalPool.current, list);
+
+    /// <summary>An object taken from the pool as the game takes it, placed at a point.</summary>
+    protected static GameObject Place(PooledObject kind, Vector2 at)
+    {
+        var go = UniversalPool.current.GiveMeObject(kind);
+        go.transform.position = at;
+        return go;
+    }
+
+    /// <summary>A thug zombie that stands still (its EnemyMove off), so a test controls who is in reach.</summary>
+    protected static EnemyDeath Enemy(Vector2 at)
+    {
+        var go = Place(PooledObject.ThugZombie, at);
+        go.GetComponent<EnemyMove>().enabled = false;
+        return go.GetComponent<EnemyDeath>();
+    }
+
+    protected static string Sprite(string name) => Find(name)?.GetComponent<Image>().sprite.name;
+}
+
+public class ItemTests : RunStateTest
+{
+    static readonly Dictionary<ItemType, Type> Items = new Dictionary<ItemType, Type>
+    {
+        [ItemType.Mine] = typeof(MineDropper), [ItemType.Bird] = typeof(Bird), [ItemType.Molotov] = typeof(MolotovDopper),
+        [ItemType.HulaHoop] = typeof(HulaHoop), [ItemType.Spike] = typeof(SpikerThrower), [ItemType.Ball] = typeof(BallShooter),
+        [ItemType.Drone] = typeof(Drone), [ItemType.LightningMaker] = typeof(LightningMaker), [ItemType.FireTrail] = typeof(FireTrail),
+        [ItemType.Brucethrower] = typeof(BruceThrower), [ItemType.Devoted] = typeof(DevotedDropper),
+        [ItemType.EnergyShield] = typeof(EnergyShield), [ItemType.Magnet] = typeof(Magnet),
+    };
+
+    [Fact]
+    public void ChoosingAnItemSpawnsItOnceAndLaterChoicesLevelItUpToSixButNoFurther()
+    {
+        StartRun();
+        var items = Object.FindObjectOfType<PlayerAttackItems>();
+        var guns = Object.FindObjectsOfType<Gun>();
+        foreach (ItemType type in Enum.GetValues(typeof(ItemType)))
+        {
+            string atSix = null;
+            for (int level = 1; level <= 7; level++)
+            {
+                // The kill that fills the bar opens the menu; the first button is set to this item.
+                KillCounter.current.killCount = KillCounter.current.requiredKills - 1;
+                KillCounter.current.AddKill();
+                Find("Item1").GetComponent<ButtomData>().SetButtonData(RunAssets.Get().Item(type));
+                if (level == 7) atSix = Stats(type, items, guns);
+                Run("click Item1");
+                Assert.Equal(1, Time.timeScale);
+                if (level == 7) Assert.Equal(atSix, Stats(type, items, guns));
+                Run("wait 0.02");
+                if (level <= 6) Assert.Equal(level, Level(type, items));
+            }
+            if (Items.TryGetValue(type, out var item)) Assert.Single(Components(item));
+        }
+        foreach (var gun in guns)
+        {
+            Assert.Equal(gun.gunData.ShootInSecond * 2, gun.shootInSecond, 3);
+            Assert.Equal(gun.gunData.Damage * 2, gun.damage, 3);
+            Assert.Equal(0, gun.reloadDelay, 3);
+        }
+    }
+
+    [Fact]
+    public void ThrowersAtFullLevelTakeTheirProjectilesFromThePoolAndHitEnemiesInView()
+    {
+        StartRun();
+        Quiet();
+        // Out of the guns' 6-unit reach, inside the area the throwers aim at.
+        var enemies = new[] { Enemy(new Vector2(5, 2)), Enemy(new Vector2(5, -2.5f)), Enemy(new Vector2(6, 0)) };
+        var items = Object.FindObjectOfType<PlayerAttackItems>();
+        for (int i = 0; i < 6; i++)
+        {
+            items.Spike();
+            items.BruceThrower();
+            items.Ball();
+            items.LightningMaker();
+        }
+        Assert.Equal(4, output.ToString().Split("Full leveled").Length - 1);
+        var first = new Dictionary<string, Vector2>();
+        var lists = new[] { "spikeList", "bruceList", "ballList", "lightningList" };
+        Until(() =>
+        {
+            foreach (var list in lists.Where(l => !first.ContainsKey(l) && Pool(l).Count > 0)) first[list] = Pool(list)[0].transform.position;
+            return first.Count == 4;
+        }, 6);
+        Assert.Equal(lists, first.Keys.OrderBy(l => Array.IndexOf(lists, l)));
+        Vector2 thrower = Find("Items").transform.position;
+        Assert.All(lists.Take(3), l => Assert.True(Vector2.Distance(thrower, first[l]) < 0.01f, l));
+        Assert.Contains(enemies, e => Vector2.Distance(e.transform.position, first["lightningList"]) < 0.01f);
+        Run("wait 3");
+        Assert.All(enemies, e => Assert.True(e.health < 150));
+        Assert.All(lists, l => Assert.True(Pool(l).Count >= 2, l));
+    }
+
+    [Fact]
+    public void ThrowersWaitWhileNoEnemyIsInView()
+    {
+        StartRun();
+        Quiet();
+        var items = Object.FindObjectOfType<PlayerAttackItems>();
+        items.Spike();
+        items.BruceThrower();
+        items.Ball();
+        items.LightningMaker();
+        // The ball would index an empty list: nothing is taken while no enemy can be aimed at.
+        Run("wait 6");
+        Assert.Empty(Pool("ballList"));
+        Assert.Empty(Pool("lightningList"));
+        Assert.All(Pool("spikeList").Concat(Pool("bruceList")), s => Assert.False(s.activeSelf));
+        Enemy(new Vector2(5, 0));
+        Assert.True(Until(() => Pool("ballList").Count > 0 && Pool("lightningList").Count > 0, 5));
+    }
+
+    [Fact]
+    public void EveryOtherItemDoesItsWorkAtFullLevel()
+    {
+        StartRun();
+        Quiet();
+        var near = Enemy((Vector2)player.position + new Vector2(3, 1));
+        Enemy(new Vector2(5, 2));
+        var items = Object.FindObjectOfType<PlayerAttackItems>();
+        for (int i = 0; i < 6; i++)
+        {
+            items.Mine();
+            items.Bird();
+            items.Molotov();
+            items.Hoop();
+            items.Drone();
+            items.FireTrail();
+            items.DevotedDropper();
+            items.EnergyShieldMaker();
+            items.MagnetFunction();
+            Run("wait 0.02");
+        }
+        // A coin the magnet reaches: its pickup radius of 1 grows by 2 at level 6.
+        Assert.Equal(3f, Place(PooledObject.Coin, new Vector2(5, 3)).GetComponent<Coin>().radius, 3);
+        var shield = Object.FindObjectOfType<EnergyShield>().GetComponent<CircleCollider2D>();
+        Assert.True(shield.enabled);
+        Assert.True(Until(() => near.GetComponent<EnemyMove>().speedIsHalf, 1.5f));
+        Assert.True(Until(() => Pool("molotovList").Count > 0 && Pool("missileList").Count > 0, 3));
+        Assert.True(Until(() => Pool("mineList").Count > 0, 3));
+        Assert.True(Vector2.Distance(player.position, Pool("mineList")[0].transform.position) < 1.5f);
+        Assert.True(Until(() => !shield.enabled, 4));
+        var fires = Object.FindObjectsOfType<FireTrailObject>();
+        Assert.Equal(22, fires.Length);
+        Assert.All(fires, f => Assert.Equal("UniversalMove", f.transform.parent.name));
+        Assert.True(Until(() => Pool("devotedList").Count > 0, 4));
+        Assert.True(Until(() => Pool("eggList").Count > 0, 4));
+    }
+
+    [Fact]
+    public void BabyBoxesComeAreTakenAndTheBabiesRunBehindAndTakeAHitForThePlayer()
+    {
+        StartRun();
+        spawner.StopAllCoroutines();
+        var babies = Object.FindObjectOfType<Babies>();
+        Assert.True(Until(() => Find("BabyBox(Clone)") != null, 25));
+        // The player steers onto the box's line; here the box is moved onto the player's.
+        var box = Find("BabyBox(Clone)").transform;
+        Assert.True(box.position.x > 8);
+        box.position = new Vector2(box.position.x, player.position.y);
+        Assert.True(Until(() => babies.babyCount == 1, 8));
+        Run("wait 2");
+        var baby = Find("Baby0").transform;
+        Assert.True(baby.position.x < player.position.x - 0.5f && Vector2.Distance(baby.position, player.position) < 2f);
+
+        Place(PooledObject.ThinZombie, player.position);
+        Assert.True(Until(() => babies.babyCount == 0, 1));
+        Assert.NotNull(Find("LostBaby(Clone)"));
+        Assert.Null(Find("Baby0"));
+        Run("wait 1.5");
+        Assert.True(player.gameObject.activeSelf);
+        Assert.False(DeathEvent.current.gameIsOver);
+    }
+
+    [Fact]
+    public void ReachingAHugZombiePausesShowsARandomLootAndAppliesIt()
+    {
+        StartRun();
+        Quiet();
+        var seen = new HashSet<string>();
+        EnemyDeath enemy = null;
+        for (int i = 0; i < 40 && seen.Count < 6; i++)
+        {
+            if (enemy == null || !enemy.gameObject.activeSelf) enemy = Enemy(new Vector2(5, 2));
+            var coin = Place(PooledObject.Coin, new Vector2(5, -3));
+            Place(PooledObject.HugZombie, player.position);
+            Run("wait 0.05");
+            Assert.Equal(0, Time.timeScale);
+            var loot = Find("LootBox/Loot").GetComponent<RawImage>().texture.name;
+            seen.Add(loot);
+            Run("wait 3.2");
+            Assert.Equal(1, Time.timeScale);
+            Assert.Null(Find("LootBox"));
+            switch (loot)
+            {
+                case "BombLoot": Assert.False(enemy.gameObject.activeSelf); break;
+                case "MagnetLoot": Assert.False(coin.activeSelf); break;
+                case "DoubleCoinLoot": Assert.True(wallet.doubleCoin); break;
+                case "DoubleKillLoot": Assert.NotNull(Find("DoubleKill")); break;
+                case "SlowDownLoot": Assert.Equal(0.5f, UniversalSpeed.current.uinversalEnemySpeed); break;
+                case "CoinRainLoot": Assert.Contains(Object.FindObjectsOfType<Coin>(), c => c.transform.position.x > 8); break;
+                default: throw new Xunit.Sdk.XunitException("unknown loot " + loot);
+            }
+        }
+        Assert.Equal(6, seen.Count);
+    }
+
+    [Fact]
+    public void ReachingARichZombiePaysTwentyCoinsOnce()
+    {
+        StartRun();
+        Quiet();
+        var rich = Place(PooledObject.RichZombie, player.position);
+        Run("wait 0.1");
+        Assert.Equal(20, wallet.coinStorage);
+        Run("wait 1");
+        Assert.False(rich.activeSelf);
+        Assert.Equal(20, wallet.coinStorage);
+    }
+
+    static Component[] Components(Type type) => Commands.All().Select(g => g.GetComponent(type)).Where(c => c != null).ToArray();
+
+    static int Level(ItemType type, PlayerAttackItems items) => type switch
+    {
+        ItemType.ShootSpeed => items.gunSpeedLevel,
+        ItemType.ShootDamage => items.gunDamageLevel,
+        ItemType.ReloadSpeed => items.gunReloadSpeedLevel,
+        _ => (int)Build.Get(Components(Items[type]).Single(), "level"),
+    };
+
+    // The item's own numbers (all but its level), or the guns' for the gun upgrades.
+    static string Stats(ItemType type, PlayerAttackItems items, Gun[] guns)
+    {
+        if (!Items.TryGetValue(type, out var item)) return string.Join(",", guns.Select(g => $"{g.shootInSecond} {g.damage} {g.reloadDelay}"));
+        var c = Components(item).Single();
+        return string.Join(",", item.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+            .Where(f => f.Name != "level" && f.FieldType.IsPrimitive).Select(f => f.Name + "=" + f.GetValue(c)));
+    }
+}
