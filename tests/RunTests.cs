@@ -226,7 +226,7 @@ public class RunTests : HostTest
         Assert.True(beside.position.y > at.y + 5);
         var gerd = Spawn(PooledObject.GerdZombie, new Vector3(0, at.y + 2, 0));
         var runner = gerd.transform.Find("Zombie");
-        Run("wait 0.7");
+        Run("wait 3.37");
         Assert.Equal(at.y, beside.position.y, 1);
         Assert.InRange(runner.position.x, at.x - 2, at.x + 8);
         Run("wait 1");

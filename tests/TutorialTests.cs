@@ -33,9 +33,8 @@ public class TutorialTests : HostTest
                 Run("click OK");
                 Assert.Equal(1f, Time.timeScale);
                 if (text.StartsWith("Get close")) Assert.All(guns, g => Assert.True(g.enabled));
-                // Move off the dive zombie's mark; jump the gerd line.
-                if (text.StartsWith("A dive")) Run("touch 400 400", "drag 400 600", "wait 0.6", "release");
-                if (text.StartsWith("Watch")) Run("press space");
+                // Move off the dive zombie's mark and off the gerd line's row.
+                if (text.StartsWith("A dive") || text.StartsWith("Watch")) Run("touch 400 400", "drag 400 600", "wait 0.6", "release");
             }
             if (Refrences.current.player.GetComponent<PlayerStuck>().stucked) Run("press space");
             if (Find("UpgradeMenu") != null) Run("click Item1");

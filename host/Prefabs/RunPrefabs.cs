@@ -67,10 +67,11 @@ public class RunPrefabs
         Build.Add<DiveZombie>(Dive, ("landPos", land.transform), ("zombie", zombie.transform), ("landPosGFX", mark),
             ("landPosGFXRenderer", Sprite(mark, "DiveMark", 1.2f, 0.5f)));
 
-        // A gerd zombie sweeps from the right edge, past its warning sign at the screen's edge.
+        // A gerd zombie sweeps in from far right, past its warning sign at the screen's edge: at its
+        // speed of 18 it reaches the sign 3 seconds after the sign shows, as the sign fades in.
         Gerd = Prefab("GerdZombie");
         var warning = Build.Obj("WarningSign", Gerd.transform, new Vector3(8.3f, 0, 0));
-        var runner = Build.Obj("Zombie", Gerd.transform, new Vector3(14, 0, 0));
+        var runner = Build.Obj("Zombie", Gerd.transform, new Vector3(62, 0, 0));
         var body = Gfx(runner, "GerdZombie", 1.2f, 1.6f);
         runner.AddComponent<AutoSetSpriteOrder>();
         Build.Add<GerdZombie>(runner, ("warningSign", warning), ("warningSignRenderer", Sprite(warning, "GerdWarning", 0.8f, 0.8f)),
