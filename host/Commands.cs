@@ -151,6 +151,9 @@ public static class Commands
                 line.Append(" image ").Append(i.sprite == null ? "none" : i.sprite.name)
                     .Append(" fill ").Append(i.fillAmount.ToString("0.00", Inv)).Append(i.enabled ? " on" : " off");
                 break;
+            case RawImage i:
+                line.Append(" image ").Append(i.texture == null ? "none" : i.texture.name).Append(i.enabled ? " on" : " off");
+                break;
             case SpriteRenderer r:
                 line.Append(" sprite ").Append(r.sprite == null ? "none" : r.sprite.name).Append(r.enabled ? "" : " off");
                 break;

@@ -59,5 +59,8 @@ namespace UnityEngine
         {
             seconds += Time.deltaTime * speed;
         }
+
+        // A deactivated animator goes back to its default state: the next Play starts afresh (pooled enemies).
+        void OnDisable() => played = false;
     }
 }
