@@ -1,4 +1,4 @@
-// Host-facing input of the Input System stand-in: the host presses keys and moves one finger.
+// Stand-in for the keyboard and touchscreen of Unity's Input System: the host presses keys and moves one finger.
 using System.Collections.Generic;
 using UnityEngine.InputSystem.Controls;
 using UnityEngine.InputSystem.EnhancedTouch;
