@@ -295,7 +295,9 @@ public class ItemTests : RunStateTest
     {
         if (!Items.TryGetValue(type, out var item)) return string.Join(",", guns.Select(g => $"{g.shootInSecond} {g.damage} {g.reloadDelay}"));
         var c = Components(item).Single();
-        return string.Join(",", item.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+        // The throwers keep their numbers in their base class.
+        var declaring = item.BaseType == typeof(ItemThrower) ? item.BaseType : item;
+        return string.Join(",", declaring.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
             .Where(f => f.Name != "level" && f.FieldType.IsPrimitive).Select(f => f.Name + "=" + f.GetValue(c)));
     }
 }
