@@ -96,11 +96,7 @@ namespace AdiveryUnity
         /// <summary>Shows the ad, watched to the end; the placement stays loaded for the next show.</summary>
         public static void Show(string placementId)
         {
-            if (!loaded.Contains(placementId))
-            {
-                Fail(placementId, "Placement not prepared");
-                return;
-            }
+            if (!IsLoaded(placementId)) return;
             var reward = new AdiveryReward(placementId, true);
             foreach (var listener in listeners.ToArray()) listener.Closed(reward);
         }

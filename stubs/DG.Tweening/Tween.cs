@@ -113,11 +113,7 @@ namespace DG.Tweening
             }
             elapsed += dt;
             if (elapsed + Slack < delay) return;
-            if (!started)
-            {
-                started = true;
-                Startup();
-            }
+            EnsureStarted();
             double progress = duration > 0 ? (elapsed - delay) / duration : 0;
             int loop = duration > 0 ? (int)(progress + Slack) : loops;
             if (loops >= 0 && loop >= loops)
@@ -129,13 +125,17 @@ namespace DG.Tweening
             Apply(loop, (float)Math.Max(progress - loop, 0));
         }
 
+        // The start value is read when the delay ends (or at a finish before that).
+        void EnsureStarted()
+        {
+            if (started) return;
+            started = true;
+            Startup();
+        }
+
         void Finish()
         {
-            if (!started)
-            {
-                started = true;
-                Startup();
-            }
+            EnsureStarted();
             while (loopsDone < loops - 1) NextLoop();
             Apply(loops - 1, 1);
             active = false;

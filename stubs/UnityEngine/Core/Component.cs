@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => go.GetComponent<T>();
 
-        public Component GetComponent(System.Type type) => go.GetComponent(type);
-
         public bool TryGetComponent<T>(out T component) => go.TryGetComponent(out component);
 
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();

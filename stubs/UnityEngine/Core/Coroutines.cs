@@ -116,11 +116,6 @@ namespace UnityEngine
             {
                 var co = routines[i];
                 if (co.done) continue;
-                if (co.owner.destroyed)
-                {
-                    EndRoutine(co);
-                    continue;
-                }
                 if (Time.frameCount < co.readyFrame) continue;
                 double now = co.realtime ? Time.unscaledTimeExact : Time.timeExact;
                 if (now + TimeSlack < co.readyTime) continue;
@@ -154,14 +149,14 @@ namespace UnityEngine
             for (int i = 0; i < n; i++)
             {
                 var v = invokes[i];
-                while (!v.cancelled && !v.owner.destroyed && Time.timeExact + TimeSlack >= v.due)
+                while (!v.cancelled && Time.timeExact + TimeSlack >= v.due)
                 {
                     if (v.rate > 0f) v.due += v.rate;
                     else v.cancelled = true;
                     Call(v.owner, v.method);
                 }
             }
-            invokes.RemoveAll(v => v.cancelled || v.owner.destroyed);
+            invokes.RemoveAll(v => v.cancelled);
         }
     }
 }

@@ -57,12 +57,9 @@ namespace UnityEngine
 
         internal static void Unregister(Rigidbody2D body) => bodies.Remove(body);
 
-        // Colliders that take part now; destroyed ones are dropped.
-        static List<Collider2D> Live()
-        {
-            colliders.RemoveAll(c => c == null);
-            return colliders.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
-        }
+        // The colliders that take part now (enabled colliders on active objects register themselves), as a
+        // copy: trigger handlers may switch colliders on or off.
+        static List<Collider2D> Live() => new List<Collider2D>(colliders);
 
         static void Step()
         {

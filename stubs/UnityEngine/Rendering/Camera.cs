@@ -39,11 +39,7 @@ namespace UnityEngine
         }
 
         /// <summary>The enabled cameras on active objects, in the order they were enabled.</summary>
-        internal static List<Camera> Live()
-        {
-            cameras.RemoveAll(c => c == null);
-            return cameras.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
-        }
+        internal static List<Camera> Live() => cameras;
 
         void OnEnable()
         {
