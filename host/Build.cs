@@ -97,6 +97,10 @@ public static class Build
     /// <summary>A blank placeholder sprite of a size in world units.</summary>
     public static Sprite Sprite(string name, float width = 1f, float height = 1f) => UnityEngine.Sprite.Create(name, width, height);
 
+    /// <summary>Adds a SpriteRenderer showing a blank placeholder sprite of a size in world units.</summary>
+    public static SpriteRenderer SpriteOn(GameObject go, string sprite, float width, float height) =>
+        Add<SpriteRenderer>(go, ("sprite", Sprite(sprite, width, height)));
+
     /// <summary>A silent placeholder clip of a length in seconds.</summary>
     public static AudioClip Clip(string name, float seconds = 1f) => AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
 }

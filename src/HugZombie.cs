@@ -42,7 +42,6 @@ public class HugZombie : MonoBehaviour
     {
         playerWallet = FindObjectOfType<PlayerWallet>();
         animator = GetComponentInChildren<Animator>();
-        itemImage = UIManager.current.lootBoxImage.gameObject.GetComponentInChildren<RawImage>();
         playerTransform = Refrences.current.player.transform;
     }
     private void Update()

@@ -10,7 +10,7 @@ public static class Effects
     public static GameObject Explosion() => Assets.Get("Prefab.Explosion", () =>
     {
         var prefab = World.NewPrefab("Explosion");
-        Build.Add<SpriteRenderer>(prefab, ("sprite", Build.Sprite("Explosion", 1.5f, 1.5f)));
+        Build.SpriteOn(prefab, "Explosion", 1.5f, 1.5f);
         prefab.AddComponent<Animator>();
         Build.Add<AutoDisable>(prefab, ("disableWithTimer", true), ("disableDelay", 1f), ("disableParent", false));
         return prefab;
@@ -21,7 +21,7 @@ public static class Effects
     {
         var prefab = World.NewPrefab("Missile");
         var body = Build.Obj("Body", prefab.transform);
-        Build.Add<SpriteRenderer>(body, ("sprite", Build.Sprite("Missile", 0.6f, 0.2f)));
+        Build.SpriteOn(body, "Missile", 0.6f, 0.2f);
         body.AddComponent<Animator>();
         Build.Obj("Trail", prefab.transform).AddComponent<TrailRenderer>();
         Build.Add<StaticObjectMovmentAndDisable>(prefab);

@@ -42,7 +42,7 @@ public static class Guns
             _ => "Arrow",
         };
         var prefab = World.NewPrefab(name);
-        Build.Add<SpriteRenderer>(prefab, ("sprite", Build.Sprite(name, 0.3f, 0.15f)));
+        Build.SpriteOn(prefab, name, 0.3f, 0.15f);
         var trail = Build.Obj("Trail", prefab.transform).AddComponent<TrailRenderer>();
         Build.Add<Bullet>(prefab, ("trail", trail), ("bulletType", type));
         return prefab;

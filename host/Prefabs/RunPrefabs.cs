@@ -65,7 +65,7 @@ public class RunPrefabs
         var zombie = Gfx(Dive, "DiveZombie", 1f, 1.6f, 0, 12, "Zombie");
         Dive.AddComponent<StaticObjectMovmentAndDisable>();
         Build.Add<DiveZombie>(Dive, ("landPos", land.transform), ("zombie", zombie.transform), ("landPosGFX", mark),
-            ("landPosGFXRenderer", Sprite(mark, "DiveMark", 1.2f, 0.5f)));
+            ("landPosGFXRenderer", Build.SpriteOn(mark, "DiveMark", 1.2f, 0.5f)));
 
         // A gerd zombie sweeps in from far right, past its warning sign at the screen's edge: at its
         // speed of 18 it reaches the sign 3 seconds after the sign shows, as the sign fades in.
@@ -74,7 +74,7 @@ public class RunPrefabs
         var runner = Build.Obj("Zombie", Gerd.transform, new Vector3(62, 0, 0));
         var body = Gfx(runner, "GerdZombie", 1.2f, 1.6f);
         runner.AddComponent<AutoSetSpriteOrder>();
-        Build.Add<GerdZombie>(runner, ("warningSign", warning), ("warningSignRenderer", Sprite(warning, "GerdWarning", 0.8f, 0.8f)),
+        Build.Add<GerdZombie>(runner, ("warningSign", warning), ("warningSignRenderer", Build.SpriteOn(warning, "GerdWarning", 0.8f, 0.8f)),
             ("zombieSpriteRenderer", body.GetComponent<SpriteRenderer>()));
 
         // Attack items' pooled parts.
@@ -95,9 +95,9 @@ public class RunPrefabs
         Mine = Prefab("Mine");
         var mineGfx = Gfx(Mine, "Mine", 0.6f, 0.3f);
         var blast = Build.Obj("Explotion", Mine.transform);
-        Sprite(blast, "MineExplotion", 2f, 2f);
+        Build.SpriteOn(blast, "MineExplotion", 2f, 2f);
         var shine = Build.Obj("Shine", Mine.transform);
-        Sprite(shine, "MineShine", 0.6f, 0.3f);
+        Build.SpriteOn(shine, "MineShine", 0.6f, 0.3f);
         shine.AddComponent<ShineAnimation>();
         Mine.AddComponent<StaticObjectMovmentAndDisable>();
         Build.Add<global::Mine>(Mine, ("explotion", blast), ("GFX", mineGfx), ("shine", shine), ("mineAnimator", mineGfx.GetComponent<Animator>()));
@@ -114,7 +114,7 @@ public class RunPrefabs
         Build.Add<global::BossOne>(BossOne, ("crowdOfZombie", Crowd(a.Crowd)));
         KidBoss = Boss("KidBoss", a.Kid, 1.5f, 2f, -6f, -2f, true);
         var spit = Build.Obj("Spit", KidBoss.transform, new Vector3(0.8f, 0.5f, 0));
-        Sprite(spit, "Spit", 0.5f, 0.5f);
+        Build.SpriteOn(spit, "Spit", 0.5f, 0.5f);
         spit.AddComponent<Spit>();
         Build.Add<global::KidBoss>(KidBoss, ("spit", spit), ("spitFallGroup", SpitFallGroup()));
         Gorilla = Boss("GorillaBoss", a.Gorilla, 2.5f, 2.5f, -5.5f, 0f, true);
@@ -122,14 +122,14 @@ public class RunPrefabs
         Tricycle = Boss("TricycleBoss", a.Tricycle, 2.5f, 2f, -6f, 0f, true);
         var hand = Build.Obj("Hand", Tricycle.transform, new Vector3(0.8f, 0.6f, 0));
         var ropeInHand = Build.Obj("RopeGFX", hand.transform);
-        Sprite(ropeInHand, "RopeInHand", 0.6f, 0.6f);
+        Build.SpriteOn(ropeInHand, "RopeInHand", 0.6f, 0.6f);
         ropeInHand.AddComponent<RopeRotateAnimation>();
         var rope = Build.Obj("Rope", Tricycle.transform);
         var lasso = Build.Obj("Lasso", rope.transform);
-        Sprite(lasso, "Lasso", 0.8f, 0.8f);
+        Build.SpriteOn(lasso, "Lasso", 0.8f, 0.8f);
         var lassoRope = lasso.AddComponent<Rope>();
         var line = Build.Obj("Line", rope.transform);
-        Sprite(line, "RopeLine", 3f, 0.1f);
+        Build.SpriteOn(line, "RopeLine", 3f, 0.1f);
         Build.Add<RopeScale>(line, ("startPos", hand.transform), ("endPos", lasso.transform));
         var tricycle = Build.Add<TricycleBoss>(Tricycle, ("Rope", rope), ("RopeGFX", ropeInHand), ("scooterZombie", Scooter));
         // The inspector's listeners on the boss's death (a clone calls its own rope and boss).
@@ -139,7 +139,7 @@ public class RunPrefabs
         Build.Set(Tricycle.GetComponent<BossDeath>(), "onDeath", onDeath);
         Foot = Boss("FootBoss", a.Foot, 2f, 3f, 0f, 9f, false);
         var footWarning = Build.Obj("FootWarning", Foot.transform);
-        Sprite(footWarning, "FootWarning", 2f, 0.8f);
+        Build.SpriteOn(footWarning, "FootWarning", 2f, 0.8f);
         Build.Add<StaticObjectMovmentAndDisable>(Foot, ("dontDestroy", true));
         Build.Add<FootZombie>(Foot, ("warningSign", footWarning));
 
@@ -169,15 +169,15 @@ public class RunPrefabs
         Build.Set(MolotovDropper.GetComponent<MolotovDopper>(), "Molotov", Molotov);
         HulaHoop = Prefab("HulaHoop");
         var hoop = Build.Obj("GFX", HulaHoop.transform);
-        Sprite(hoop, "HulaHoop", 1.5f, 0.4f);
+        Build.SpriteOn(hoop, "HulaHoop", 1.5f, 0.4f);
         Build.Add<global::HulaHoop>(HulaHoop, ("GFX", hoop));
         SpikeThrower = Item<SpikerThrower>("SpikeThrower");
         BallShooter = Item<global::BallShooter>("BallShooter");
-        Sprite(BallShooter, "BallShooter", 0.5f, 0.5f);
+        Build.SpriteOn(BallShooter, "BallShooter", 0.5f, 0.5f);
         Drone = Prefab("Drone", 1f, 0.5f);
         Drone.transform.position = new Vector3(0, 3.5f, 0);
         var propellers = new[] { Build.Obj("PropellerL", Drone.transform, new Vector3(-0.4f, 0.3f, 0)), Build.Obj("PropellerR", Drone.transform, new Vector3(0.4f, 0.3f, 0)) };
-        foreach (var propeller in propellers) Sprite(propeller, "Propeller", 0.5f, 0.1f);
+        foreach (var propeller in propellers) Build.SpriteOn(propeller, "Propeller", 0.5f, 0.1f);
         Build.Add<PropellerRotateAnimation>(Drone, ("propillers", propellers));
         Build.Add<global::Drone>(Drone, ("missile", Effects.Missile()));
         LightningMaker = Item<global::LightningMaker>("LightningMaker");
@@ -200,18 +200,15 @@ public class RunPrefabs
     static GameObject Prefab(string name, float w = 0, float h = 0)
     {
         var prefab = World.NewPrefab(name);
-        if (w > 0) Sprite(prefab, name, w, h);
+        if (w > 0) Build.SpriteOn(prefab, name, w, h);
         return prefab;
     }
-
-    static SpriteRenderer Sprite(GameObject go, string sprite, float w, float h) =>
-        Build.Add<SpriteRenderer>(go, ("sprite", Build.Sprite(sprite, w, h)));
 
     /// <summary>An animated sprite child (the "GFX" the scripts find with GetComponentInChildren).</summary>
     static GameObject Gfx(GameObject parent, string sprite, float w, float h, float x = 0, float y = 0, string name = "GFX")
     {
         var go = Build.Obj(name, parent.transform, new Vector3(x, y, 0));
-        Sprite(go, sprite, w, h);
+        Build.SpriteOn(go, sprite, w, h);
         go.AddComponent<Animator>();
         return go;
     }
@@ -300,7 +297,7 @@ public class RunPrefabs
             var spit = Gfx(fall, "FallenSpit", 0.8f, 0.5f, 0, 0, "Spit");
             Build.Add<StaticObjectMovmentAndDisable>(spit, ("customGameObjectToDisable", fall));
             Build.Add<SpitFall>(fall, ("animator", spit.GetComponent<Animator>()), ("warningSign", warning), ("spit", spit),
-                ("warningSignRenderer", Sprite(warning, "SpitWarning", 1f, 0.5f)));
+                ("warningSignRenderer", Build.SpriteOn(warning, "SpitWarning", 1f, 0.5f)));
             falls.Add(fall);
         }
         Build.Add<global::SpitFallGroup>(group, ("fallenSpits", falls));

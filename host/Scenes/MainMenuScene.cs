@@ -55,8 +55,7 @@ public static class MainMenuScene
 
     static GunPreview BuildShop(Transform shop, MainMenuSetAndCommands menu, List<GunData> feri, List<GunData> miniFeri)
     {
-        var gunPreview = shop.gameObject.AddComponent<GunPreview>();
-        var p = gunPreview;
+        var p = shop.gameObject.AddComponent<GunPreview>();
         Make.Set(p, "feriGuns", feri);
         Make.Set(p, "miniFeriGuns", miniFeri);
         Make.Set(p, "feriHeader", Shared.Button("Feri", shop, p.SwitchToFeri, -300, 450).GetComponent<UnityEngine.UI.Image>());
@@ -92,6 +91,6 @@ public static class MainMenuScene
         offer.AddComponent<PreferenceCheckForEnableNess>();
         Shared.Button("BuyAllGuns", offer.transform, p.BuyAllGuns, 0, 0, "All guns");
         Shared.Button("ShopBack", shop, menu.RetrunToMainMenu, -800, 450, "Back");
-        return gunPreview;
+        return p;
     }
 }

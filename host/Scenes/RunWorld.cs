@@ -28,7 +28,7 @@ public static class RunWorld
         FillPool(game.AddComponent<UniversalPool>(), p);
         var refs = game.AddComponent<Refrences>();
         game.AddComponent<ButtonCommands>();
-        Make.Add<PlayAAudioClip>(Make.Obj("RunMusic"), ("soundName", Shared.RunMusic), ("isSoundNotMusic", false));
+        Make.Add<PlayAAudioClip>(Make.Obj("RunMusic"), ("soundName", Shared.Music), ("isSoundNotMusic", false));
 
         Make.Obj("UniversalMove");
         var ground = Make.Obj("Ground", null, new Vector3(0, 0, 5));
@@ -344,5 +344,5 @@ public static class RunWorld
 
     /// <summary>An object with a placeholder sprite, under the parent at a local position.</summary>
     public static SpriteRenderer Sprite(string name, Transform parent, string sprite, float w, float h, float x, float y) =>
-        Make.Add<SpriteRenderer>(Make.Obj(name, parent, new Vector3(x, y, 0)), ("sprite", Make.Sprite(sprite, w, h)));
+        Make.SpriteOn(Make.Obj(name, parent, new Vector3(x, y, 0)), sprite, w, h);
 }

@@ -11,7 +11,6 @@ public static class Shared
 {
     /// <summary>The one music every scene's PlayAAudioClip plays: the persistent AudioManager keeps one track going across scenes.</summary>
     public const string Music = "Music";
-    public const string RunMusic = Music;
 
     // Every sound name src/ plays, with its length in seconds; looping ones are stopped by name.
     static readonly (string name, float seconds, bool loop)[] SoundList =

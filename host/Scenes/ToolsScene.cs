@@ -26,15 +26,15 @@ public static class ToolsScene
         var distance = Shared.Ui("Distance", canvas, -700, 450).AddComponent<Text>();
         var timer = Shared.Ui("Timer", canvas, -700, 400).AddComponent<Text>();
         var mover = Make.Obj("SpeedTest");
-        Make.Add<SpriteRenderer>(mover, ("sprite", Make.Sprite("SpeedTest", 0.5f, 0.5f)));
+        Make.SpriteOn(mover, "SpeedTest", 0.5f, 0.5f);
         Make.Add<MoveSpeedUnityTest>(mover, ("speed", 1f), ("xPos", distance), ("elapsedTime", timer));
 
         var bounded = Make.Obj("OldBoundry", null, new Vector3(50, 50, 0));
-        Make.Add<SpriteRenderer>(bounded, ("sprite", Make.Sprite("Box", 1f, 1f)));
+        Make.SpriteOn(bounded, "Box", 1f, 1f);
         bounded.AddComponent<OldBoundryScript>();
 
         var unnamed = Make.Obj("Unnamed", null, new Vector3(-3, -3, 0));
-        Make.Add<SpriteRenderer>(unnamed, ("sprite", Make.Sprite("Tree", 1f, 2f)));
+        Make.SpriteOn(unnamed, "Tree", 1f, 2f);
         unnamed.AddComponent<AutoSetName>();
 
         Make.Obj("ObjectWanter", null, new Vector3(-6, 0, 0)).AddComponent<ObjectWanter>();
@@ -45,7 +45,7 @@ public static class ToolsScene
         Target("Target2", new Vector3(5, -1, 0), properties);
 
         var vehicle = Make.Obj("Vehicle", null, new Vector3(0, -3, 0));
-        var skin = Make.Add<SpriteRenderer>(vehicle, ("sprite", Make.Sprite("CarDefault", 2f, 1f)));
+        var skin = Make.SpriteOn(vehicle, "CarDefault", 2f, 1f);
         Make.Add<Vehicle>(vehicle, ("skinRenderer", skin), ("skins", new[] { skin.sprite, Make.Sprite("CarPremium", 2f, 1f) }));
         var console = Shared.Label("Console", canvas, "", 500, 400);
         Make.Add<CodelessShop>(Make.Obj("CodelessShop"), ("vehicle", vehicle), ("consoleText", console));
@@ -56,7 +56,7 @@ public static class ToolsScene
     {
         var target = Make.Obj(name, null, position);
         var body = Make.Obj("Body", target.transform);
-        Make.Add<SpriteRenderer>(body, ("sprite", Make.Sprite("Zombie", 0.8f, 1.6f)));
+        Make.SpriteOn(body, "Zombie", 0.8f, 1.6f);
         body.AddComponent<Animator>();
         Make.Add<EnemyDeath>(target, ("properties", properties), ("addToKillCounter", false));
     }

@@ -36,7 +36,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get => parentTransform is null ? localRotation : parentTransform.rotation * localRotation;
-            set => localRotation = parentTransform is null ? value : Inverse(parentTransform.rotation) * value;
+            set => localRotation = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
         public Vector3 eulerAngles
@@ -77,7 +77,7 @@ namespace UnityEngine
         internal Vector3 InverseTransformPoint(Vector3 point)
         {
             var p = parentTransform is null ? point : parentTransform.InverseTransformPoint(point);
-            var q = Inverse(localRotation) * (p - localPosition);
+            var q = Quaternion.Inverse(localRotation) * (p - localPosition);
             var s = localScale;
             return new Vector3(Divide(q.x, s.x), Divide(q.y, s.y), Divide(q.z, s.z));
         }
@@ -162,8 +162,6 @@ namespace UnityEngine
         }
 
         static float Divide(float a, float b) => b == 0f ? 0f : a / b;
-
-        static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         static Quaternion Normalize(float x, float y, float z, float w)
         {
