@@ -33,7 +33,7 @@ public class BossTests : RunStateTest
         Assert.Null(Find("BossHealthBar"));
         Assert.Equal(2, spawner.level);
 
-        var move = player.GetComponent<Move>();
+        var move = Player.GetComponent<Move>();
         Assert.True(Until(() => Background() == "TunnelBackground", 8));
         Assert.Equal(GameState.LevelTransition, GameFlow.current.currentState);
         Assert.False(move.enabled);
@@ -41,7 +41,7 @@ public class BossTests : RunStateTest
         Assert.True(Until(() => Find("BabyReport") != null, 2));
         int count = babies.babyCount;
         Assert.True(count >= 2);
-        Assert.Equal(count.ToString(), Find("BabyReport/Count").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal(count.ToString(), Text("BabyReport/Count"));
         coins = wallet.coinStorage;
         Assert.True(Until(() => babies.babyCount == 0, 2));
         Assert.Equal(coins + Doubled(count * 50), wallet.coinStorage);
@@ -61,10 +61,10 @@ public class BossTests : RunStateTest
         var bosses = new (string portrait, Func<bool> attack, string next)[]
         {
             ("KidPortrait", () => Find("SpitFallGroup(Clone)") != null, "MilitaryBackground"),
-            ("GorillaPortrait", () => Vector2.Distance(at(), player.position) < 1f, "JungleBackground"),
+            ("GorillaPortrait", () => Vector2.Distance(at(), Player.transform.position) < 1f, "JungleBackground"),
             // The rope catches the player and pulls it to the tricycle.
-            ("TricyclePortrait", () => Vector2.Distance(at(), player.position) < 1f, "MountainBackground"),
-            ("FootPortrait", () => Vector2.Distance(at(), player.position + new Vector3(1, -1)) < 0.1f, "StreetBackground"),
+            ("TricyclePortrait", () => Vector2.Distance(at(), Player.transform.position) < 1f, "MountainBackground"),
+            ("FootPortrait", () => Vector2.Distance(at(), Player.transform.position + new Vector3(1, -1)) < 0.1f, "StreetBackground"),
         };
         foreach (var (portrait, attack, next) in bosses)
         {
@@ -87,9 +87,9 @@ public class BossTests : RunStateTest
     [Fact]
     public void TheCheckpointIsOfferedWhenAffordableSavesLevelAndSpeedAndIsClearedOnceUsed()
     {
-        Load(1);
-        PlayerPrefs.SetInt("Tutorial", 1);
-        Run("click Play", "wait 3");
+        StartRunFromMenu();
+        // With the 0.1 s the start waits, the 3 s the player takes to run in.
+        Run("wait 2.9");
         var suggest = CheckPointSuggest.current;
         var run = Object.FindObjectOfType<PlayerWallet>();
         // As after the first boss: level 2, where a checkpoint costs 200.

@@ -3,14 +3,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
-public class DeathTests : HostTest
+public class DeathTests : RunStateTest
 {
     [Fact]
     public void ExtraLifeBoughtAtTheStartTakesOneHit()
     {
-        StartRun(60);
+        StartRunFromMenu(60);
         Run("click ExtraLife/Button");
         Assert.Equal(10, PlayerData.current.coins);
         Assert.Null(Find("ExtraLife/Button"));
@@ -27,7 +26,7 @@ public class DeathTests : HostTest
     [Fact]
     public void ExtraLifeIsOfferedOnlyAboveFiftyCoinsAndForThreeSeconds()
     {
-        StartRun(50);
+        StartRunFromMenu(50);
         Assert.Null(Find("ExtraLife/Button"));
         PlayerData.current.AddCoinAndSave(1);
         Run("load 2", "wait 0.1");
@@ -71,23 +70,23 @@ public class DeathTests : HostTest
         Assert.Null(Find("RevivePanel"));
         Assert.Null(Find("GameOver/Restart"));
         Run("wait 3");
-        Assert.Equal(((int)TimerAndDistance.currnet.elapsedDistance).ToString(), Text("Distance"));
-        Assert.Equal(One<PlayerWallet>().coinStorage.ToString(), Text("CoinCount"));
-        Assert.Equal(((int)KillCounter.current.totalKillCount).ToString(), Text("KillCount"));
+        Assert.Equal(((int)TimerAndDistance.currnet.elapsedDistance).ToString(), Text("GameOver/Distance"));
+        Assert.Equal(One<PlayerWallet>().coinStorage.ToString(), Text("GameOver/CoinCount"));
+        Assert.Equal(((int)KillCounter.current.totalKillCount).ToString(), Text("GameOver/KillCount"));
         Assert.NotNull(Find("GameOver/Restart"));
     }
 
     [Fact]
     public void DoubleCoinAdDoublesTheRunsCoinsAndRestartAndMenuBankThem()
     {
-        StartRun(0);
+        StartRunFromMenu(0);
         var wallet = One<PlayerWallet>();
         wallet.AddCoin(7);
         int coins = wallet.coinStorage;
         Die();
         Run("click Ad", "wait 1");
         Assert.Equal(2 * coins, wallet.coinStorage);
-        Assert.Equal((2 * coins).ToString(), Text("CoinCount"));
+        Assert.Equal((2 * coins).ToString(), Text("GameOver/CoinCount"));
         Assert.Contains("[host] no button Ad", Run("click Ad"));
 
         Run("click GameOver/Restart", "wait 0.1");
@@ -117,9 +116,9 @@ public class DeathTests : HostTest
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(Find("Pause"));
         Assert.NotNull(Find("PauseMenu/Resume"));
-        Assert.Equal(new[] { "BirdIcon", "MineIcon", null, "ShootSpeedIcon", null }, new[] { 0, 1, 2, 4, 5 }.Select(i => Sprite(i, "itemImage")));
-        Assert.Equal("Star1", Sprite(0, "starImage"));
-        Assert.Equal("Star2", Sprite(4, "starImage"));
+        Assert.Equal(new[] { "BirdIcon", "MineIcon", null, "ShootSpeedIcon", null }, new[] { 0, 1, 2, 4, 5 }.Select(i => SlotSprite(i, "itemImage")));
+        Assert.Equal("Star1", SlotSprite(0, "starImage"));
+        Assert.Equal("Star2", SlotSprite(4, "starImage"));
         float distance = TimerAndDistance.currnet.elapsedDistance;
         Run("wait 1");
         Assert.Equal(distance, TimerAndDistance.currnet.elapsedDistance);
@@ -130,8 +129,8 @@ public class DeathTests : HostTest
         items.Bird();
         Run("wait 1", "click Pause");
         Assert.True(TimerAndDistance.currnet.elapsedDistance > distance);
-        Assert.Equal("Star2", Sprite(0, "starImage"));
-        Assert.Null(Sprite(2, "itemImage"));
+        Assert.Equal("Star2", SlotSprite(0, "starImage"));
+        Assert.Null(SlotSprite(2, "itemImage"));
     }
 
     [Fact]
@@ -182,19 +181,6 @@ public class DeathTests : HostTest
         Assert.True(Source("Revive").isPlaying);
     }
 
-    static GameObject Player => Refrences.current.player;
-
-    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
-
-    // A run started from the main menu's Play (tutorial seen) with that many coins saved.
-    void StartRun(int savedCoins)
-    {
-        Load(1);
-        PlayerPrefs.SetInt("Tutorial", 1);
-        PlayerData.current.AddCoinAndSave(savedCoins);
-        Run("click Play", "wait 0.1");
-    }
-
     // A hit that kills; skipping the revive shows the game over once its counts are done.
     void Die(bool skip = true)
     {
@@ -203,11 +189,6 @@ public class DeathTests : HostTest
         if (skip) Run("click Skip", "wait 3");
     }
 
-    static string Text(string name) => Find("GameOver/" + name).GetComponent<TMPro.TMP_Text>().text;
-
-    static string Sprite(int slot, string image) =>
+    static string SlotSprite(int slot, string image) =>
         ((Image)Build.Get(Find("PauseMenu/Slot" + slot).GetComponent<Slot>(), image)).sprite?.name;
-
-    static AudioSource Source(string sound) =>
-        AudioManager.current.gameObject.GetComponents<AudioSource>().FirstOrDefault(a => a.clip.name == sound);
 }

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +46,19 @@ public abstract class HostTest : IDisposable
 
     /// <summary>The first active GameObject with that name or path suffix.</summary>
     protected static GameObject Find(string name) => Commands.Find(name);
+
+    /// <summary>The first active object of that type.</summary>
+    protected static T One<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    /// <summary>The text shown by the TextMeshPro text of that object.</summary>
+    protected static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
+
+    /// <summary>The name of the sprite shown by the UI image of that object, or null when no such object is active.</summary>
+    protected static string Sprite(string name) => Find(name)?.GetComponent<Image>().sprite.name;
+
+    /// <summary>The audio manager's source that plays that sound.</summary>
+    protected static AudioSource Source(string sound) =>
+        AudioManager.current.gameObject.GetComponents<AudioSource>().FirstOrDefault(a => a.clip.name == sound);
 
     /// <summary>Restarts the program on the same data folder: a new world, then scene N.</summary>
     protected void Restart(int scene)

@@ -7,77 +7,6 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>
-/// A run of scene 2 with the helpers the item and boss tests share: frames until a condition,
-/// the pool's lists, enemies held in place and a player kept alive.
-/// </summary>
-public abstract class RunStateTest : HostTest
-{
-    protected Transform player;
-    protected PlayerWallet wallet;
-    protected EnemySpawner spawner;
-
-    /// <summary>Starts scene 2 (tutorial done: 13 kills to an upgrade) and lets the player run in.</summary>
-    protected void StartRun()
-    {
-        PlayerPrefs.SetInt("Tutorial", 1);
-        Load(2);
-        Run("wait 3");
-        player = Refrences.current.player.transform;
-        wallet = Object.FindObjectOfType<PlayerWallet>();
-        spawner = Object.FindObjectOfType<EnemySpawner>();
-    }
-
-    /// <summary>Stops the enemy waves and the item spawner, so only what a test places is in play.</summary>
-    protected void Quiet()
-    {
-        spawner.StopAllCoroutines();
-        Object.FindObjectOfType<ItemSpawner>().StopAllCoroutines();
-    }
-
-    /// <summary>
-    /// Keeps long runs alive: DeathEvent ignores hits while its invulnerability flag is up, and an
-    /// endless invulnerability never clears it.
-    /// </summary>
-    protected static void KeepAlive()
-    {
-        Build.Set(DeathEvent.current, "justCalled", true);
-        Build.Set(DeathEvent.current, "invulnerabilityDuration", float.PositiveInfinity);
-    }
-
-    /// <summary>Runs frames until the condition holds (true) or the seconds pass (false), taking any upgrade offered.</summary>
-    protected bool Until(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * 60; i++)
-        {
-            if (done()) return true;
-            if (Time.timeScale == 0 && Find("Item1") != null) Run("click Item1");
-            World.Step();
-        }
-        return done();
-    }
-
-    protected static List<GameObject> Pool(string list) => (List<GameObject>)Build.Get(UniversalPool.current, list);
-
-    /// <summary>An object taken from the pool as the game takes it, placed at a point.</summary>
-    protected static GameObject Place(PooledObject kind, Vector2 at)
-    {
-        var go = UniversalPool.current.GiveMeObject(kind);
-        go.transform.position = at;
-        return go;
-    }
-
-    /// <summary>A thug zombie that stands still (its EnemyMove off), so a test controls who is in reach.</summary>
-    protected static EnemyDeath Enemy(Vector2 at)
-    {
-        var go = Place(PooledObject.ThugZombie, at);
-        go.GetComponent<EnemyMove>().enabled = false;
-        return go.GetComponent<EnemyDeath>();
-    }
-
-    protected static string Sprite(string name) => Find(name)?.GetComponent<Image>().sprite.name;
-}
-
 public class ItemTests : RunStateTest
 {
     static readonly Dictionary<ItemType, Type> Items = new Dictionary<ItemType, Type>
@@ -177,7 +106,7 @@ public class ItemTests : RunStateTest
     {
         StartRun();
         Quiet();
-        var near = Enemy((Vector2)player.position + new Vector2(3, 1));
+        var near = Enemy((Vector2)Player.transform.position + new Vector2(3, 1));
         Enemy(new Vector2(5, 2));
         var items = Object.FindObjectOfType<PlayerAttackItems>();
         for (int i = 0; i < 6; i++)
@@ -200,7 +129,7 @@ public class ItemTests : RunStateTest
         Assert.True(Until(() => near.GetComponent<EnemyMove>().speedIsHalf, 1.5f));
         Assert.True(Until(() => Pool("molotovList").Count > 0 && Pool("missileList").Count > 0, 3));
         Assert.True(Until(() => Pool("mineList").Count > 0, 3));
-        Assert.True(Vector2.Distance(player.position, Pool("mineList")[0].transform.position) < 1.5f);
+        Assert.True(Vector2.Distance(Player.transform.position, Pool("mineList")[0].transform.position) < 1.5f);
         Assert.True(Until(() => !shield.enabled, 4));
         var fires = Object.FindObjectsOfType<FireTrailObject>();
         Assert.Equal(22, fires.Length);
@@ -219,18 +148,18 @@ public class ItemTests : RunStateTest
         // The player steers onto the box's line; here the box is moved onto the player's.
         var box = Find("BabyBox(Clone)").transform;
         Assert.True(box.position.x > 8);
-        box.position = new Vector2(box.position.x, player.position.y);
+        box.position = new Vector2(box.position.x, Player.transform.position.y);
         Assert.True(Until(() => babies.babyCount == 1, 8));
         Run("wait 2");
         var baby = Find("Baby0").transform;
-        Assert.True(baby.position.x < player.position.x - 0.5f && Vector2.Distance(baby.position, player.position) < 2f);
+        Assert.True(baby.position.x < Player.transform.position.x - 0.5f && Vector2.Distance(baby.position, Player.transform.position) < 2f);
 
-        Place(PooledObject.ThinZombie, player.position);
+        Place(PooledObject.ThinZombie, Player.transform.position);
         Assert.True(Until(() => babies.babyCount == 0, 1));
         Assert.NotNull(Find("LostBaby(Clone)"));
         Assert.Null(Find("Baby0"));
         Run("wait 1.5");
-        Assert.True(player.gameObject.activeSelf);
+        Assert.True(Player.activeSelf);
         Assert.False(DeathEvent.current.gameIsOver);
     }
 
@@ -245,7 +174,7 @@ public class ItemTests : RunStateTest
         {
             if (enemy == null || !enemy.gameObject.activeSelf) enemy = Enemy(new Vector2(5, 2));
             var coin = Place(PooledObject.Coin, new Vector2(5, -3));
-            Place(PooledObject.HugZombie, player.position);
+            Place(PooledObject.HugZombie, Player.transform.position);
             Run("wait 0.05");
             Assert.Equal(0, Time.timeScale);
             var loot = Find("LootBox/Loot").GetComponent<RawImage>().texture.name;
@@ -272,7 +201,7 @@ public class ItemTests : RunStateTest
     {
         StartRun();
         Quiet();
-        var rich = Place(PooledObject.RichZombie, player.position);
+        var rich = Place(PooledObject.RichZombie, Player.transform.position);
         Run("wait 0.1");
         Assert.Equal(20, wallet.coinStorage);
         Run("wait 1");

@@ -119,9 +119,6 @@ public class MenuTests : HostTest
         Assert.DoesNotContain("not found", output.ToString());
     }
 
-    static AudioSource Source(string sound) =>
-        AudioManager.current.gameObject.GetComponents<AudioSource>().FirstOrDefault(a => a.clip.name == sound);
-
     static Image Check(string button) => Find(button + "/Check").GetComponent<Image>();
 
     // Every literal name src/ plays or stops, and EnemyMove's "Zombie" + 1..6.

@@ -4,12 +4,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class RunTests : HostTest
+public class RunTests : RunStateTest
 {
     [Fact]
     public void PlayerEntersMovesByTheLeftStickWhileTheWorldScrollsSpeedsUpAndCountsTimeAndDistance()
     {
-        StartRun();
+        StartRunFromMenu();
         var player = Player.transform;
         var scenery = (List<GameObject>)Build.Get(One<EnvironmentSpawner>(), "GraphicalObjectPool");
         var first = scenery[0];
@@ -43,7 +43,7 @@ public class RunTests : HostTest
     [Fact]
     public void OnlyALeftHalfTouchMovesAtMostAtFullStickBackwardFasterAndInsideTheBoundary()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         var player = Player.transform;
         var start = player.position;
@@ -67,7 +67,7 @@ public class RunTests : HostTest
     [Fact]
     public void SpaceJumpsOnceAndLandsAndJumpsFreeThePlayerFromJellyAndFromTheRope()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         var player = Player.transform;
         var stuck = Player.GetComponent<PlayerStuck>();
@@ -83,7 +83,7 @@ public class RunTests : HostTest
         Assert.InRange(top, ground.y + 2, ground.y + 2.2f);
         Assert.Equal(ground, player.position);
 
-        var jell = Spawn(PooledObject.JellZombie, ground + new Vector3(2, 0, 0));
+        var jell = Place(PooledObject.JellZombie, ground + new Vector3(2, 0, 0));
         Run("wait 1.5");
         Assert.True(stuck.stucked);
         Assert.Equal(1f, Player.GetComponent<Jump>().jumpHeight);
@@ -111,7 +111,7 @@ public class RunTests : HostTest
     [Fact]
     public void BothGunsAimAndFireAtTheClosestEnemyOnTheirSideAndCountTheirBullets()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         var right = Thin(4, 0.5f);
         Thin(5.5f, 3);
@@ -128,13 +128,13 @@ public class RunTests : HostTest
         Assert.True(right.health < 50 && left.health < 50);
         var shot = (float)Build.Get(Player.GetComponent<Gun>(), "shootedBullets");
         Assert.InRange(shot, 3, 11);
-        Assert.Equal((12 - shot).ToString(), Find("FeriBullets").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal((12 - shot).ToString(), Text("FeriBullets"));
     }
 
     [Fact]
     public void ExplosionsHurtNeighboursChaosBulletsComeBackAndAnEmptyMagazineReloads()
     {
-        StartRun(Guns.Feri[3], Guns.MiniFeri[1]);
+        StartRunFromMenu(feri: Guns.Feri[3], miniFeri: Guns.MiniFeri[1]);
         Run("wait 4.5");
         var bazooka = Player.GetComponent<Gun>();
         var hit = Thin(5, 0);
@@ -159,16 +159,16 @@ public class RunTests : HostTest
         Run("wait 1");
         var bar = (ReloadBar)Build.Get(bazooka, "reloadBar");
         Assert.True(bar.gameObject.activeSelf);
-        Assert.Equal("0", Find("FeriBullets").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal("0", Text("FeriBullets"));
         Run("wait 3");
         Assert.False(bar.gameObject.activeSelf);
-        Assert.Equal("4", Find("FeriBullets").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal("4", Text("FeriBullets"));
     }
 
     [Fact]
     public void EnemiesComeFromTheEdgesRushOrFollowDieWithACoinAndATouchKillsThePlayer()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         Assert.Equal(GameState.EnemyAttacking, GameFlow.current.currentState);
         for (int i = 0; i < 300 && One<EnemyMove>() == null; i++) Run("wait 0.02");
@@ -200,7 +200,7 @@ public class RunTests : HostTest
     [Fact]
     public void EachWaveShortensTheSpawnDelaysOfTheEnemyTypesOfTheLevel()
     {
-        StartRun();
+        StartRunFromMenu();
         var spawner = One<EnemySpawner>();
         float Delay(string type) => (float)Build.Get(spawner, type + "SpawnDelay");
         // No hit ends the run while the first wave comes.
@@ -218,13 +218,13 @@ public class RunTests : HostTest
     [Fact]
     public void ADiveZombieHitsOnlyWhereItFallsAndAGerdLineSweepsAlongItsOwnRow()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         var at = Player.transform.position;
-        var beside = Spawn(PooledObject.DiveZombie, at + new Vector3(2, 0, 0)).transform.Find("Zombie");
+        var beside = Place(PooledObject.DiveZombie, at + new Vector3(2, 0, 0)).transform.Find("Zombie");
         Run("wait 1.4");
         Assert.True(beside.position.y > at.y + 5);
-        var gerd = Spawn(PooledObject.GerdZombie, new Vector3(0, at.y + 2, 0));
+        var gerd = Place(PooledObject.GerdZombie, new Vector3(0, at.y + 2, 0));
         var runner = gerd.transform.Find("Zombie");
         Run("wait 3.37");
         Assert.Equal(at.y, beside.position.y, 1);
@@ -233,7 +233,7 @@ public class RunTests : HostTest
         Assert.False(gerd.activeSelf);
         Assert.True(Player.activeSelf);
 
-        Spawn(PooledObject.DiveZombie, Player.transform.position);
+        Place(PooledObject.DiveZombie, Player.transform.position);
         Run("wait 2");
         Assert.False(Player.activeSelf);
     }
@@ -241,7 +241,7 @@ public class RunTests : HostTest
     [Fact]
     public void DroppedCoinsAreCollectedNearThePlayerAndBankedOnTheWayToTheMenu()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         var wallet = One<PlayerWallet>();
         var dying = Thin(4, 0);
@@ -261,7 +261,7 @@ public class RunTests : HostTest
     [Fact]
     public void CoinsCountTwiceForTenSecondsWhileDoubled()
     {
-        StartRun();
+        StartRunFromMenu();
         var wallet = One<PlayerWallet>();
         wallet.DoubleCoin();
         Run("wait 0.1");
@@ -279,7 +279,7 @@ public class RunTests : HostTest
     [Fact]
     public void KillsFillTheBarThenTheGamePausesForAChoiceOfTwoItemsThatAppliesAndResumes()
     {
-        StartRun();
+        StartRunFromMenu();
         Run("wait 4.5");
         var fill = Find("UpgradeBar/Fill").GetComponent<UnityEngine.UI.Image>();
         for (int i = 0; i < 12; i++) Thin(-8, 3).TakeDamage(50);
@@ -311,7 +311,7 @@ public class RunTests : HostTest
     [Fact]
     public void EachChoiceRaisesTheRequirementAndLaterOffersShowTheNextLevelOfTwoDifferentItems()
     {
-        StartRun();
+        StartRunFromMenu();
         var counter = KillCounter.current;
         var levels = new Dictionary<ItemType, int>();
         for (int round = 0; round < 12; round++)
@@ -325,7 +325,7 @@ public class RunTests : HostTest
             for (int b = 0; b < 2; b++)
             {
                 levels.TryGetValue(offers[b], out int level);
-                Assert.Equal("Star" + (level + 1), Find("Item" + (b + 1) + "/Star").GetComponent<UnityEngine.UI.Image>().sprite.name);
+                Assert.Equal("Star" + (level + 1), Sprite("Item" + (b + 1) + "/Star"));
             }
             levels[offers[0]] = levels.GetValueOrDefault(offers[0]) + 1;
             Run("click Item1", "wait 0.1");
@@ -347,30 +347,8 @@ public class RunTests : HostTest
 
     static float Turn(float degrees) => (degrees % 360 + 540) % 360 - 180;
 
-    static void DropCoin(int value) => Spawn(PooledObject.Coin, Player.transform.position).GetComponent<Coin>().coinValue = value;
+    static void DropCoin(int value) => Place(PooledObject.Coin, Player.transform.position).GetComponent<Coin>().coinValue = value;
 
     static EnemyDeath Thin(float x, float y) =>
-        Spawn(PooledObject.ThinZombie, Player.transform.position + new Vector3(x, y, 0)).GetComponent<EnemyDeath>();
-
-    static GameObject Player => Refrences.current.player;
-
-    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
-
-    static GameObject Spawn(PooledObject kind, Vector3 at)
-    {
-        var go = UniversalPool.current.GiveMeObject(kind);
-        go.transform.position = at;
-        return go;
-    }
-
-    // A run started as users start it: the main menu's Play once the tutorial is done.
-    void StartRun(GunData feri = null, GunData miniFeri = null)
-    {
-        Load(1);
-        PlayerData.current.feriGun = feri ?? PlayerData.current.feriGun;
-        PlayerData.current.miniFeriGun = miniFeri ?? PlayerData.current.miniFeriGun;
-        PlayerPrefs.SetInt("Tutorial", 1);
-        Run("click Play", "wait 0.1");
-        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
-    }
+        Place(PooledObject.ThinZombie, Player.transform.position + new Vector3(x, y, 0)).GetComponent<EnemyDeath>();
 }

@@ -1,6 +1,6 @@
+using System;
 using System.Linq;
 using MyketPlugin;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -13,15 +13,15 @@ public class ShopTests : HostTest
     {
         Load(1);
         Run("wait 0.1", "click Shop");
-        Assert.Equal("ColtPreview", Picture("GunImage").sprite.name);
+        Assert.Equal("ColtPreview", Sprite("GunImage"));
         Assert.True(Picture("Tick").enabled);
         Assert.Null(Find("Buy"));
         Assert.Equal("0", Text("Coins"));
 
         Run("click Next");
-        Assert.Equal("ShotgunPreview", Picture("GunImage").sprite.name);
-        Assert.Equal("Shotgun", Picture("FeriGun").sprite.name);
-        Assert.Equal("ShotgunLeftHandShop", Picture("FeriLeftHand").sprite.name);
+        Assert.Equal("ShotgunPreview", Sprite("GunImage"));
+        Assert.Equal("Shotgun", Sprite("FeriGun"));
+        Assert.Equal("ShotgunLeftHandShop", Sprite("FeriLeftHand"));
         Assert.Equal("30", Text("PriceInCoin"));
         Assert.Equal("15000", Text("PriceInToman"));
         Assert.Equal(0.15f, Picture("SpeedBar").fillAmount, 3);
@@ -31,9 +31,9 @@ public class ShopTests : HostTest
         Assert.NotNull(Find("Buy"));
 
         Run("click Next", "click Next", "click Next", "click Next", "click Previous");
-        Assert.Equal("BazookaPreview", Picture("GunImage").sprite.name);
+        Assert.Equal("BazookaPreview", Sprite("GunImage"));
         Run("click MiniFeri");
-        Assert.Equal("PistolPreview", Picture("GunImage").sprite.name);
+        Assert.Equal("PistolPreview", Sprite("GunImage"));
         Assert.Equal(0.5f, Picture("Shop/Feri").color.r);
         Assert.Equal(1f, Picture("Shop/MiniFeri").color.r);
     }
@@ -66,15 +66,7 @@ public class ShopTests : HostTest
         Assert.Equal(0, PlayerData.current.coins);
         Assert.DoesNotContain("FeriShotgun", PlayerData.current.boughtGunsIds);
         Assert.NotNull(Find("Buy"));
-        try
-        {
-            UnityPurchasing.answerPaid = true;
-            Run("click Buy");
-        }
-        finally
-        {
-            UnityPurchasing.answerPaid = false;
-        }
+        WhileStoresAnswerPaid(() => Run("click Buy"));
         Assert.Equal(0, PlayerData.current.coins);
         Assert.Equal("FeriShotgun", PlayerData.current.feriGun.ID);
         Restart(1);
@@ -109,15 +101,7 @@ public class ShopTests : HostTest
         Load(1);
         Assert.Contains("[log] purchase Failed", Run("wait 0.1", "click Shop", "click BuyAllGuns"));
         Assert.Equal(2, PlayerData.current.boughtGunsIds.Count);
-        try
-        {
-            UnityPurchasing.answerPaid = true;
-            Run("click BuyAllGuns");
-        }
-        finally
-        {
-            UnityPurchasing.answerPaid = false;
-        }
+        WhileStoresAnswerPaid(() => Run("click BuyAllGuns"));
         Assert.Null(Find("AllGunsOffer"));
 
         Restart(1);
@@ -133,26 +117,38 @@ public class ShopTests : HostTest
     {
         Load(1);
         Run("wait 0.1", "click Shop", "click Next");
-        var purchase = Object.FindObjectOfType<Purchase>();
+        var purchase = One<Purchase>();
         purchase.BuyFromMyket("FeriShotgun", ProductKind.Gun);
         Assert.Contains("FAIL : ", output.ToString());
         Assert.DoesNotContain("FeriShotgun", PlayerData.current.boughtGunsIds);
-        try
+        WhileStoresAnswerPaid(() =>
         {
-            MyketIAB.answerPaid = true;
             purchase.BuyFromMyket("FeriShotgun", ProductKind.Gun);
             Assert.Equal("FeriShotgun", PlayerData.current.feriGun.ID);
             purchase.BuyFromMyket("AllGuns", ProductKind.AllGuns);
-        }
-        finally
-        {
-            MyketIAB.answerPaid = false;
-        }
+        });
         Assert.Equal(Guns.All().Length, PlayerData.current.boughtGunsIds.Count);
         Assert.Equal(1, PlayerPrefs.GetInt("AllGuns"));
     }
 
     static Image Picture(string name) => Find(name).GetComponent<Image>();
 
-    static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
+    /// <summary>
+    /// Runs the action with both stores (Unity IAP, used by the shop's buttons, and Myket) answering
+    /// every purchase as paid, and puts them back to answering unpaid afterwards.
+    /// </summary>
+    static void WhileStoresAnswerPaid(Action action)
+    {
+        try
+        {
+            UnityPurchasing.answerPaid = true;
+            MyketIAB.answerPaid = true;
+            action();
+        }
+        finally
+        {
+            UnityPurchasing.answerPaid = false;
+            MyketIAB.answerPaid = false;
+        }
+    }
 }
