@@ -94,10 +94,7 @@ public class BossTests : RunStateTest
         var run = Object.FindObjectOfType<PlayerWallet>();
         // As after the first boss: level 2, where a checkpoint costs 200.
         Object.FindObjectOfType<EnemySpawner>().level = 2;
-        run.AddCoin(150);
-        suggest.GiveSuggest();
-        Assert.Null(Find("CheckPoint"));
-        run.AddCoin(100);
+        run.AddCoin(250);
         suggest.GiveSuggest();
         float speed = UniversalSpeed.current.speed;
         Run("click CheckPoint");
@@ -124,6 +121,26 @@ public class BossTests : RunStateTest
         Assert.False(PlayerData.current.hasCheckPoint);
         Run("click Play", "wait 0.1");
         Assert.Equal(1, Object.FindObjectOfType<EnemySpawner>().level);
+    }
+
+    [Fact]
+    public void TheCheckpointCostsMoreEachLevelAndIsOfferedAndChargedOnlyWhenTheRunsCoinsCoverIt()
+    {
+        StartRunFromMenu();
+        Quiet();
+        int[] costs = { 1500, 200, 400, 650, 1000, 1500 };
+        for (int level = 1; level <= costs.Length; level++)
+        {
+            spawner.level = level;
+            wallet.coinStorage = costs[level - 1] - 1;
+            CheckPointSuggest.current.GiveSuggest();
+            Assert.Null(Find("CheckPoint"));
+            wallet.coinStorage++;
+            CheckPointSuggest.current.GiveSuggest();
+            Run("click CheckPoint");
+            Assert.Equal(0, wallet.coinStorage);
+            Assert.Null(Find("CheckPoint"));
+        }
     }
 
     // What the wallet adds: twice the value while a hug zombie's double coin lasts.

@@ -84,10 +84,11 @@ public class DeathTests : RunStateTest
         wallet.AddCoin(7);
         int coins = wallet.coinStorage;
         Die();
-        Run("click Ad", "wait 1");
+        Run("click GameOver/Ad", "wait 1");
         Assert.Equal(2 * coins, wallet.coinStorage);
         Assert.Equal((2 * coins).ToString(), Text("GameOver/CoinCount"));
-        Assert.Contains("[host] no button Ad", Run("click Ad"));
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), Find("GameOver/Ad").GetComponent<Image>().color);
+        Assert.Contains("[host] no button GameOver/Ad", Run("click GameOver/Ad"));
 
         Run("click GameOver/Restart", "wait 0.1");
         Assert.Equal(2 * coins, PlayerData.current.coins);
@@ -97,7 +98,7 @@ public class DeathTests : RunStateTest
         wallet.AddCoin(3);
         int second = wallet.coinStorage;
         Die();
-        Run("click Ad", "click GameOver/Menu", "wait 0.1");
+        Run("click GameOver/Ad", "click GameOver/Menu", "wait 0.1");
         Assert.Equal(2 * coins + 2 * second, PlayerData.current.coins);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.Equal(1f, Time.timeScale);

@@ -259,7 +259,7 @@ public class RunTests : RunStateTest
     }
 
     [Fact]
-    public void CoinsCountTwiceForTenSecondsWhileDoubled()
+    public void CoinsCountTwiceForTenSecondsWhileDoubledAndARemovalAboveTheBalanceIsRefused()
     {
         StartRunFromMenu();
         var wallet = One<PlayerWallet>();
@@ -274,6 +274,10 @@ public class RunTests : RunStateTest
         DropCoin(3);
         Run("wait 0.1");
         Assert.Equal(9, wallet.coinStorage);
+        wallet.RemoveCoin(10);
+        Assert.Equal(9, wallet.coinStorage);
+        wallet.RemoveCoin(9);
+        Assert.Equal(0, wallet.coinStorage);
     }
 
     [Fact]
