@@ -18,35 +18,52 @@ public class ItemTests : RunStateTest
         [ItemType.EnergyShield] = typeof(EnergyShield), [ItemType.Magnet] = typeof(Magnet),
     };
 
+    // Each item's numbers at levels 1 to 6, as its level table sets them; the gun upgrades set both guns'.
+    static readonly Dictionary<ItemType, string> Tables = new Dictionary<ItemType, string>
+    {
+        [ItemType.Mine] = "delay 3 2.5 2.5 2 1 0.9; mineCount 1 1 2 2 4 4",
+        [ItemType.Bird] = "eggCount 1 2 2 3 3 1; damage 50 50 75 75 100 200; damageRange 1 1 1 1 1 2",
+        [ItemType.Molotov] = "damageRadius 1.5 1.8 2.1 2.4 2.7 3",
+        [ItemType.HulaHoop] = "radius 2 2.4 2.8 3.2 3.6 4",
+        [ItemType.Spike] = "delay 2 1.8 1.8 1.5 1.2 1; count 1 1 2 2 3 3",
+        [ItemType.Ball] = "delay 2.5 2 2 1.5 1.2 1; count 1 1 2 2 3 4",
+        [ItemType.Drone] = "missileCount 1 2 3 4 5 6",
+        [ItemType.LightningMaker] = "delay 4 3.5 3.5 3 2.5 2; count 1 1 2 2 3 3",
+        [ItemType.FireTrail] = "count 5 8 12 15 20 22",
+        [ItemType.Brucethrower] = "delay 2.5 2.2 2.2 1.8 1.5 1.2; count 1 1 2 2 3 3",
+        [ItemType.Devoted] = "delay 6 5.5 5 4.5 4 3.5; affectDistance 4 4.25 4.5 4.75 5 5.75",
+        [ItemType.EnergyShield] = "delay 10 10 10 10 10 15; duration 3 4 5 6 7 10",
+        [ItemType.Magnet] = "increaseRate 0.25 0.5 0.75 1 1.5 2",
+        [ItemType.ShootSpeed] = "shootInSecond0 4.4 4.8 5.2 5.6 6 8; shootInSecond1 3.3 3.6 3.9 4.2 4.5 6",
+        [ItemType.ShootDamage] = "damage0 22 24 26 28 30 40; damage1 16.5 18 19.5 21 22.5 30",
+        [ItemType.ReloadSpeed] = "reloadDelay0 1.35 1.2 1.05 0.9 0.75 0; reloadDelay1 1.35 1.2 1.05 0.9 0.75 0",
+    };
+
     [Fact]
-    public void ChoosingAnItemSpawnsItOnceAndLaterChoicesLevelItUpToSixButNoFurther()
+    public void ChoosingAnItemSpawnsItOnceAndLaterChoicesFollowItsLevelTableUpToSixButNoFurther()
     {
         StartRun();
         var items = Object.FindObjectOfType<PlayerAttackItems>();
         var guns = Object.FindObjectsOfType<Gun>();
         foreach (ItemType type in Enum.GetValues(typeof(ItemType)))
         {
-            string atSix = null;
+            var levels = new List<Dictionary<string, string>>();
             for (int level = 1; level <= 7; level++)
             {
                 // The kill that fills the bar opens the menu; the first button is set to this item.
                 KillCounter.current.killCount = KillCounter.current.requiredKills - 1;
                 KillCounter.current.AddKill();
                 Find("Item1").GetComponent<ButtomData>().SetButtonData(RunAssets.Get().Item(type));
-                if (level == 7) atSix = Stats(type, items, guns);
                 Run("click Item1");
                 Assert.Equal(1, Time.timeScale);
-                if (level == 7) Assert.Equal(atSix, Stats(type, items, guns));
                 Run("wait 0.02");
+                levels.Add(Stats(type, items, guns));
                 if (level <= 6) Assert.Equal(level, Level(type, items));
             }
+            Assert.Equal(levels[5], levels[6]);
+            foreach (var row in Tables[type].Split("; ").Select(r => r.Split(' ')))
+                Assert.Equal(row.Skip(1), levels.Take(6).Select(l => l[row[0]]));
             if (Items.TryGetValue(type, out var item)) Assert.Single(Components(item));
-        }
-        foreach (var gun in guns)
-        {
-            Assert.Equal(gun.gunData.ShootInSecond * 2, gun.shootInSecond, 3);
-            Assert.Equal(gun.gunData.Damage * 2, gun.damage, 3);
-            Assert.Equal(0, gun.reloadDelay, 3);
         }
     }
 
@@ -219,14 +236,17 @@ public class ItemTests : RunStateTest
         _ => (int)Build.Get(Components(Items[type]).Single(), "level"),
     };
 
-    // The item's own numbers (all but its level), or the guns' for the gun upgrades.
-    static string Stats(ItemType type, PlayerAttackItems items, Gun[] guns)
+    // The item's own numbers (all but its level), or the guns' for the gun upgrades, rounded.
+    static Dictionary<string, string> Stats(ItemType type, PlayerAttackItems items, Gun[] guns)
     {
-        if (!Items.TryGetValue(type, out var item)) return string.Join(",", guns.Select(g => $"{g.shootInSecond} {g.damage} {g.reloadDelay}"));
+        static string Round(object value) => value is float f ? Math.Round((double)f, 4).ToString() : value.ToString();
+        if (!Items.TryGetValue(type, out var item))
+            return guns.SelectMany((g, i) => new[] { ("shootInSecond" + i, g.shootInSecond), ("damage" + i, g.damage), ("reloadDelay" + i, g.reloadDelay) })
+                .ToDictionary(s => s.Item1, s => Round(s.Item2));
         var c = Components(item).Single();
         // The throwers keep their numbers in their base class.
         var declaring = item.BaseType == typeof(ItemThrower) ? item.BaseType : item;
-        return string.Join(",", declaring.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-            .Where(f => f.Name != "level" && f.FieldType.IsPrimitive).Select(f => f.Name + "=" + f.GetValue(c)));
+        return declaring.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+            .Where(f => f.Name != "level" && f.FieldType.IsPrimitive).ToDictionary(f => f.Name, f => Round(f.GetValue(c)));
     }
 }
