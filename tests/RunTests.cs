@@ -313,14 +313,15 @@ public class RunTests : RunStateTest
     }
 
     [Fact]
-    public void EachChoiceRaisesTheRequirementAndLaterOffersShowTheNextLevelOfTwoDifferentItems()
+    public void EachChoiceRaisesTheRequirementUntilItsLastLevelAndLaterOffersShowTheNextLevelOfTwoDifferentItems()
     {
         StartRunFromMenu();
         var counter = KillCounter.current;
         var levels = new Dictionary<ItemType, int>();
-        for (int round = 0; round < 12; round++)
+        // From 13, each choice adds 5 up to kill level 39, then 10 up to 48, where it stops.
+        for (int round = 0; round < 49; round++)
         {
-            Assert.Equal(13 + 5 * round, counter.requiredKills);
+            Assert.Equal(13 + 5 * Mathf.Min(round, 38) + 10 * Mathf.Clamp(round - 38, 0, 9), counter.requiredKills);
             for (int i = 0; i < counter.requiredKills - 1; i++) counter.AddKill();
             Assert.Null(Find("UpgradeMenu"));
             counter.AddKill();
