@@ -7,6 +7,7 @@ public class Coin : MonoBehaviour
     [Header("Coin Properties")]
     public int coinValue = 1;
     public float radius = 1f;
+    private float baseRadius;
     /// <summary>
     /// Absorb tween and deactivation both take 0.2 seconds, so the coin vanishes as it arrives.
     /// </summary>
@@ -31,6 +32,7 @@ public class Coin : MonoBehaviour
         staticObjectMovmentAndDisable = GetComponent<StaticObjectMovmentAndDisable>();
         playerWallet = FindObjectOfType<PlayerWallet>();
         autoScaler = GetComponent<AutoScaler>();
+        baseRadius = radius;
     }
     private void Start()
     {
@@ -38,8 +40,9 @@ public class Coin : MonoBehaviour
     }
     private void OnEnable()
     {
-        // Runs on every enable, so a pooled coin asks the magnet to widen its pickup radius again
-        // each time it is reused.
+        // Runs on every enable, so a pooled coin starts again from its own pickup radius and the
+        // magnet widens it once.
+        radius = baseRadius;
         MagnetItem();
         StartCoroutine("Animation");
         ToggleStaticObjectScript(true);

@@ -103,6 +103,7 @@ public class DeathEvent : MonoBehaviour
             // plus invulnerability window start together.
             TimeScaler.current.ResetTime(this);
             DoDamageAnimation();
+            timer = 0;
             justCalled = true;
         }
     }

@@ -181,11 +181,11 @@ public class Gun : MonoBehaviour
         var bullet = bulletGameObject.GetComponent<Bullet>();
         if (updateOnlyDamageValue)
         {
-            bullet.damage = gunData.Damage;
+            bullet.damage = damage;
         }
         else
         {
-            bullet.damage = gunData.Damage;
+            bullet.damage = damage;
             bullet.bossDamage = gunData.bossDamage;
             bullet.bulletType = gunData.bulletType;
             bullet.hasBossCustomDamage = gunData.bossCustomDamage;
@@ -193,7 +193,7 @@ public class Gun : MonoBehaviour
     }
     
     /// <summary>
-    /// Updates only bullets already in this pool; new ones read gunData when created.
+    /// Updates only bullets already in this pool; new ones take the gun's damage when created.
     /// </summary>
     public void UpdatePooledBulletsDamageValue()
     {

@@ -211,6 +211,7 @@ public class GunPreview : MonoBehaviour
         else
         {
             EnableBuyButton();
+            tickImage.enabled = false;
         }
 
 

@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Upgradable helper that drops pooled mines at its own position on a repeating timer.
+/// Upgradable helper that drops pooled mines at its own position on a repeating timer; at full level
+/// each mine is a new fullLevelMine.
 /// </summary>
 public class MineDropper : MonoBehaviour,IUpgradable
 {
@@ -35,7 +36,7 @@ public class MineDropper : MonoBehaviour,IUpgradable
 
          for (int i = 0; i < mineCount; i++)
         {
-             GameObject go = UniversalPool.current.GiveMeObject(PooledObject.Mine);
+             GameObject go = fullLevel ? Instantiate(fullLevelMine) : UniversalPool.current.GiveMeObject(PooledObject.Mine);
 
              go.transform.position = transform.position;
 

@@ -20,6 +20,12 @@ public class Purchase : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        IABEventManager.purchaseSucceededEvent -= SuccsessPayment;
+        IABEventManager.purchaseFailedEvent -= FailPayment;
+    }
+
     public void BuyFromMyket(string GunID, ProductKind type)
     {
         currentProductType = type;

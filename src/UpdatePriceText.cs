@@ -4,20 +4,12 @@ using RTLTMPro;
 public class UpdatePriceText : MonoBehaviour
 {
     RTLTextMeshPro text;
-    bool firstEnable = true;
     private void Awake()
     {
         text = GetComponent<RTLTextMeshPro>();
     }
     private void OnEnable()
     {
-        // The first OnEnable is skipped, so the label keeps its scene text until the second time
-        // it is shown.
-        if (firstEnable)
-        {
-            firstEnable = false;
-            return;
-        }
         if (CheckPointSuggest.current == null)
         {
             Debug.Log("Refrence Not find ! so price didnt set!");

@@ -96,6 +96,7 @@ public class BossTests : RunStateTest
         Object.FindObjectOfType<EnemySpawner>().level = 2;
         run.AddCoin(250);
         suggest.GiveSuggest();
+        Assert.Contains("200", Text("CheckPoint/Price"));
         float speed = UniversalSpeed.current.speed;
         Run("click CheckPoint");
         Assert.Equal(50, run.coinStorage);

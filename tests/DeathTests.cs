@@ -59,9 +59,11 @@ public class DeathTests : RunStateTest
         Run("wait 0.2");
         Assert.Equal(1f, Time.timeScale);
         DeathEvent.current.CallDeathEvent();
+        Run("wait 1.5");
+        DeathEvent.current.CallDeathEvent();
         Assert.True(Player.activeSelf);
 
-        Run("wait 2.1");
+        Run("wait 0.6");
         One<PlayerWallet>().AddCoin(7);
         KillCounter.current.AddKill();
         DeathEvent.current.CallDeathEvent();

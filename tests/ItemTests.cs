@@ -123,12 +123,15 @@ public class ItemTests : RunStateTest
     {
         StartRun();
         Quiet();
+        var items = Object.FindObjectOfType<PlayerAttackItems>();
+        // Below full level the dropper's mines come from the pool.
+        items.Mine();
+        Assert.True(Until(() => Pool("mineList").Count > 0, 3.1f));
         var near = Enemy((Vector2)Player.transform.position + new Vector2(3, 1));
         Enemy(new Vector2(5, 2));
-        var items = Object.FindObjectOfType<PlayerAttackItems>();
         for (int i = 0; i < 6; i++)
         {
-            items.Mine();
+            if (i > 0) items.Mine();
             items.Bird();
             items.Molotov();
             items.Hoop();
@@ -139,14 +142,17 @@ public class ItemTests : RunStateTest
             items.MagnetFunction();
             Run("wait 0.02");
         }
-        // A coin the magnet reaches: its pickup radius of 1 grows by 2 at level 6.
+        // A coin the magnet reaches: its pickup radius of 1 grows by 2 at level 6, once on each reuse.
+        Place(PooledObject.Coin, new Vector2(5, 3)).SetActive(false);
         Assert.Equal(3f, Place(PooledObject.Coin, new Vector2(5, 3)).GetComponent<Coin>().radius, 3);
         var shield = Object.FindObjectOfType<EnergyShield>().GetComponent<CircleCollider2D>();
         Assert.True(shield.enabled);
         Assert.True(Until(() => near.GetComponent<EnemyMove>().speedIsHalf, 1.5f));
         Assert.True(Until(() => Pool("molotovList").Count > 0 && Pool("missileList").Count > 0, 3));
-        Assert.True(Until(() => Pool("mineList").Count > 0, 3));
-        Assert.True(Vector2.Distance(Player.transform.position, Pool("mineList")[0].transform.position) < 1.5f);
+        // At full level each mine is a new MineFullLevel, dropped where the player is.
+        Assert.True(Until(() => One<MineFullLevel>() != null, 3));
+        Assert.True(Vector2.Distance(Player.transform.position, One<MineFullLevel>().transform.position) < 1.5f);
+        Assert.Single(Pool("mineList"));
         Assert.True(Until(() => !shield.enabled, 4));
         var fires = Object.FindObjectsOfType<FireTrailObject>();
         Assert.Equal(22, fires.Length);

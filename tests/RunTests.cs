@@ -113,6 +113,8 @@ public class RunTests : RunStateTest
     {
         StartRunFromMenu();
         Run("wait 4.5");
+        // A damage upgrade: the Colt's 20 and the Pistol's 15 rise by a tenth.
+        One<PlayerAttackItems>().ShootDamage();
         var right = Thin(4, 0.5f);
         Thin(5.5f, 3);
         var left = Thin(-4, 0.5f);
@@ -123,6 +125,10 @@ public class RunTests : RunStateTest
         var mini = (GameObject)Build.Get(Find("MiniFeri").GetComponent<Gun>(), "gunHand");
         Assert.InRange(Turn(feri.transform.eulerAngles.z - Angle(Player, right)), -3, 3);
         Assert.InRange(Turn(mini.transform.eulerAngles.z - 180 - Angle(Find("MiniFeri"), left)), -3, 3);
+        Assert.True(Until(() => right.health < 50, 1));
+        Assert.Equal(28, right.health);
+        Assert.True(Until(() => left.health < 50, 1));
+        Assert.Equal(33.5f, left.health);
 
         Run("wait 1.2");
         Assert.True(right.health < 50 && left.health < 50);

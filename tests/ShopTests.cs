@@ -20,6 +20,7 @@ public class ShopTests : HostTest
 
         Run("click Next");
         Assert.Equal("ShotgunPreview", Sprite("GunImage"));
+        Assert.False(Picture("Tick").enabled);
         Assert.Equal("Shotgun", Sprite("FeriGun"));
         Assert.Equal("ShotgunLeftHandShop", Sprite("FeriLeftHand"));
         Assert.Equal("30", Text("PriceInCoin"));
@@ -115,16 +116,19 @@ public class ShopTests : HostTest
     [Fact]
     public void MyketPurchaseFailsUnpaidAndWhenPaidGrantsTheGunOrAllGuns()
     {
+        // A shop left on the Bazooka, then the menu again: only the new shop's purchase answers.
         Load(1);
-        Run("wait 0.1", "click Shop", "click Next");
+        Run("wait 0.1", "click Shop", "click Next", "click Next", "click Next", "click Next", "load 1", "wait 0.1");
+        Run("click Shop", "click Next");
         var purchase = One<Purchase>();
         purchase.BuyFromMyket("FeriShotgun", ProductKind.Gun);
-        Assert.Contains("FAIL : ", output.ToString());
+        Assert.Single(output.ToString().Split("FAIL : ").Skip(1));
         Assert.DoesNotContain("FeriShotgun", PlayerData.current.boughtGunsIds);
         WhileStoresAnswerPaid(() =>
         {
             purchase.BuyFromMyket("FeriShotgun", ProductKind.Gun);
             Assert.Equal("FeriShotgun", PlayerData.current.feriGun.ID);
+            Assert.Equal(3, PlayerData.current.boughtGunsIds.Count);
             purchase.BuyFromMyket("AllGuns", ProductKind.AllGuns);
         });
         Assert.Equal(Guns.All().Length, PlayerData.current.boughtGunsIds.Count);

@@ -92,15 +92,7 @@ public class RunPrefabs
         Ball = Prefab("Ball", 0.4f, 0.4f);
         Trail(Ball);
         Ball.AddComponent<global::Ball>();
-        Mine = Prefab("Mine");
-        var mineGfx = Gfx(Mine, "Mine", 0.6f, 0.3f);
-        var blast = Build.Obj("Explotion", Mine.transform);
-        Build.SpriteOn(blast, "MineExplotion", 2f, 2f);
-        var shine = Build.Obj("Shine", Mine.transform);
-        Build.SpriteOn(shine, "MineShine", 0.6f, 0.3f);
-        shine.AddComponent<ShineAnimation>();
-        Mine.AddComponent<StaticObjectMovmentAndDisable>();
-        Build.Add<global::Mine>(Mine, ("explotion", blast), ("GFX", mineGfx), ("shine", shine), ("mineAnimator", mineGfx.GetComponent<Animator>()));
+        Mine = MinePrefab<global::Mine>("Mine");
         Lightning = Prefab("Lightning");
         var bolt = Gfx(Lightning, "Lightning", 0.8f, 6f, 0, 3);
         bolt.AddComponent<AutoSetSpriteOrder>();
@@ -162,6 +154,7 @@ public class RunPrefabs
 
         // The upgrade items PlayerAttackItems makes on a first choice.
         MineDropper = Item<global::MineDropper>("MineDropper");
+        Build.Set(MineDropper.GetComponent<global::MineDropper>(), "fullLevelMine", MinePrefab<MineFullLevel>("MineFullLevel"));
         Bird = Prefab("Bird");
         Gfx(Bird, "Bird", 0.8f, 0.6f);
         Build.Add<global::Bird>(Bird, ("egg", Egg));
@@ -211,6 +204,21 @@ public class RunPrefabs
         Build.SpriteOn(go, sprite, w, h);
         go.AddComponent<Animator>();
         return go;
+    }
+
+    /// <summary>A mine of that kind: its graphic, the blast and the shine it switches between.</summary>
+    static GameObject MinePrefab<T>(string name) where T : global::Mine
+    {
+        var mine = Prefab(name);
+        var gfx = Gfx(mine, "Mine", 0.6f, 0.3f);
+        var blast = Build.Obj("Explotion", mine.transform);
+        Build.SpriteOn(blast, "MineExplotion", 2f, 2f);
+        var shine = Build.Obj("Shine", mine.transform);
+        Build.SpriteOn(shine, "MineShine", 0.6f, 0.3f);
+        shine.AddComponent<ShineAnimation>();
+        mine.AddComponent<StaticObjectMovmentAndDisable>();
+        Build.Add<T>(mine, ("explotion", blast), ("GFX", gfx), ("shine", shine), ("mineAnimator", gfx.GetComponent<Animator>()));
+        return mine;
     }
 
     static void Trail(GameObject parent) => Build.Obj("Trail", parent.transform).AddComponent<TrailRenderer>();
