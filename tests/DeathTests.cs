@@ -152,7 +152,8 @@ public class DeathTests : RunStateTest
         Assert.Contains("hited to obstacle", Run("wait 0.1"));
         Assert.True((bool)Build.Get(stuck, "isStuck"));
         Assert.False(Boundary.current.enabled);
-        Run("wait 1");
+        // The stick held forward does not free the player.
+        Run("touch 300 500", "drag 1300 500", "wait 1");
         Assert.Equal(obstacle.position.x, Player.transform.position.x, 0.1);
 
         Run("wait 2.5");

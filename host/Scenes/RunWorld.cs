@@ -161,10 +161,11 @@ public static class RunWorld
         player.AddComponent<AutoScaler>();
         Make.Add<AudioSource>(player, ("playOnAwake", false));
         player.AddComponent<InputReader>();
+        // Before Move, as the script order has it: its zeroed input reaches Move the same frame.
+        player.AddComponent<PlayerObstacleStuck>();
         Make.Add<Move>(player, ("runAudioSource", runSound));
         Make.Add<Jump>(player, ("shadow", shadow));
         Make.Add<PlayerStuck>(player, ("DisableOnJellyGameObejct", items), ("jumpButtonImage", jumpImage));
-        player.AddComponent<PlayerObstacleStuck>();
         Make.Add<StaticObjectMovmentAndDisable>(player, ("dontDestroy", true));
         Make.Add<PlayerDeath>(player, ("playerDeath", ragdoll));
         player.AddComponent<PlayerOutOfScreen>();
