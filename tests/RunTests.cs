@@ -195,6 +195,17 @@ public class RunTests : RunStateTest
         Assert.False(Player.activeSelf);
         Run("wait 1");
         Assert.Equal(0f, Time.timeScale);
+
+        // At level 4 (as a checkpoint there starts the run) a jell and a single dive come before any line or rain.
+        Run("click Skip", "wait 3", "click GameOver/Restart", "wait 3");
+        var spawner = One<EnemySpawner>();
+        spawner.level = 4;
+        KeepAlive();
+        bool dive = false;
+        Assert.True(Until(() => (dive |= One<DiveZombie>() != null) && One<JellZombie>() != null, 12));
+        // A frame on, so the new jell has started (its OnDisable reads the player Start finds) before the scene goes.
+        Run("wait 0.02");
+        Assert.Null(Build.Get(spawner, "InstantiatedDiveZombieWarning"));
     }
 
     [Fact]
@@ -211,7 +222,8 @@ public class RunTests : RunStateTest
         Assert.Equal(1, spawner.level);
         Assert.Equal(60f / 17, Delay("thin"), 4);
         Assert.Equal(60f / 17, Delay("smoke"), 4);
-        Assert.Equal(60f / 14, Delay("gerdAndRain"), 4);
+        // The scene's 20 s line or rain keeps it: 15% of 3 a minute rounds to none.
+        Assert.Equal(20f, Delay("gerdAndRain"));
         Assert.Equal(new[] { 4f, 5f, 10f, 4f, 4f, 4f }, new[] { "scooter", "dive", "jell", "bird", "sheep", "thug" }.Select(Delay));
     }
 

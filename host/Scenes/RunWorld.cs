@@ -254,7 +254,8 @@ public static class RunWorld
             for (int i = 0; i < at.Length; i++) points.Add(Make.Obj(side + i, spawners.transform, at[i]).transform);
             return points;
         }
-        Make.Add<EnemySpawner>(spawners, ("bossOne", p.BossOne), ("bossTwo", p.KidBoss), ("bossThree", p.Gorilla),
+        // A line or rain stops the others and they restart from zero after it: its 20 s lets each, the jell's 10 s too, have its turn.
+        Make.Add<EnemySpawner>(spawners, ("gerdAndRainSpawnDelay", 20f), ("bossOne", p.BossOne), ("bossTwo", p.KidBoss), ("bossThree", p.Gorilla),
             ("bossFour", p.Tricycle), ("bossFive", p.Foot), ("diveZombieRainWarning", p.DiveRainWarning),
             ("upSpawnPosPoints", Points("Up", new Vector2(-5, 6), new Vector2(0, 6), new Vector2(5, 6))),
             ("downSpawnPosPoints", Points("Down", new Vector2(-5, -6), new Vector2(0, -6), new Vector2(5, -6))),
