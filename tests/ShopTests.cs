@@ -137,7 +137,7 @@ public class ShopTests : HostTest
     /// Runs the action with both stores (Unity IAP, used by the shop's buttons, and Myket) answering
     /// every purchase as paid, and puts them back to answering unpaid afterwards.
     /// </summary>
-    static void WhileStoresAnswerPaid(Action action)
+    internal static void WhileStoresAnswerPaid(Action action)
     {
         try
         {

@@ -7,19 +7,25 @@ using Xunit;
 public class ToolsTests : HostTest
 {
     [Fact]
-    public void CodelessShopProductsFillAddGasAndSetThePremiumSkin()
+    public void CodelessShopButtonsFailUnpaidAndWhenPaidFillAddGasAndSetThePremiumSkin()
     {
         Load(4);
-        var shop = Object.FindObjectOfType<CodelessShop>();
         var vehicle = Object.FindObjectOfType<Vehicle>();
-        shop.UpdateStats("gas");
-        Assert.Equal(1, vehicle.gas);
-        shop.UpdateStats("infinite_gas_monthly");
-        Assert.Equal(5, vehicle.gas);
-        shop.UpdateStats("gas");
-        Assert.Equal(5, vehicle.gas);
-        shop.UpdateStats("premium");
-        Assert.Equal("CarPremium", vehicle.GetComponent<SpriteRenderer>().sprite.name);
+        var skin = vehicle.GetComponent<SpriteRenderer>();
+        Assert.Contains("[log] Purchase of premium failed", Run("click Gas", "click InfiniteGas", "click Premium"));
+        Assert.Equal(0, vehicle.gas);
+        Assert.Equal("CarDefault", skin.sprite.name);
+        ShopTests.WhileStoresAnswerPaid(() =>
+        {
+            Run("click Gas");
+            Assert.Equal(1, vehicle.gas);
+            Run("click InfiniteGas");
+            Assert.Equal(5, vehicle.gas);
+            Run("click Gas");
+            Assert.Equal(5, vehicle.gas);
+            Run("click Premium");
+        });
+        Assert.Equal("CarPremium", skin.sprite.name);
     }
 
     [Fact]

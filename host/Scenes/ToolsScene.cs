@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Make = Build;
 
@@ -48,7 +49,13 @@ public static class ToolsScene
         var skin = Make.SpriteOn(vehicle, "CarDefault", 2f, 1f);
         Make.Add<Vehicle>(vehicle, ("skinRenderer", skin), ("skins", new[] { skin.sprite, Make.Sprite("CarPremium", 2f, 1f) }));
         var console = Shared.Label("Console", canvas, "", 500, 400);
-        Make.Add<CodelessShop>(Make.Obj("CodelessShop"), ("vehicle", vehicle), ("consoleText", console));
+        var shop = Make.Add<CodelessShop>(Make.Obj("CodelessShop"), ("vehicle", vehicle), ("consoleText", console));
+        // The codeless store buttons: each buys its product, and a completed purchase updates the shop.
+        var store = new CodelessStore(shop, ("gas", ProductType.Consumable), ("infinite_gas_monthly", ProductType.Subscription),
+            ("premium", ProductType.NonConsumable));
+        Shared.Button("Gas", canvas, () => store.Buy("gas"), 500, 300);
+        Shared.Button("InfiniteGas", canvas, () => store.Buy("infinite_gas_monthly"), 500, 200);
+        Shared.Button("Premium", canvas, () => store.Buy("premium"), 500, 100);
     }
 
     // A missile target: an enemy that scores no kill and drops no coin.

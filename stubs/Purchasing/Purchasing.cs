@@ -11,7 +11,8 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable
+        NonConsumable,
+        Subscription
     }
 
     public enum PurchaseProcessingResult
