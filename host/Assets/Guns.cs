@@ -44,6 +44,7 @@ public static class Guns
         var prefab = World.NewPrefab(name);
         Build.SpriteOn(prefab, name, 0.3f, 0.15f);
         var trail = Build.Obj("Trail", prefab.transform).AddComponent<TrailRenderer>();
+        trail.gameObject.AddComponent<CleanTrailRendererOnDisable>();
         Build.Add<Bullet>(prefab, ("trail", trail), ("bulletType", type));
         return prefab;
     });

@@ -29,6 +29,7 @@ public class RunPrefabs
         BabyBox = Prefab("BabyBox", 0.8f, 0.8f);
         BabyBox.AddComponent<StaticObjectMovmentAndDisable>();
         BabyBox.AddComponent<global::BabyBox>();
+        BabyBox.AddComponent<DropAnimation>();
         LostBaby = Prefab("LostBaby", 0.5f, 0.7f);
         LostBaby.AddComponent<StaticObjectMovmentAndDisable>();
         var bomb = Prefab("Bomb", 1f, 1f);
@@ -63,6 +64,7 @@ public class RunPrefabs
         var land = Build.Obj("LandPos", Dive.transform);
         var mark = Build.Obj("LandMark", land.transform);
         var zombie = Gfx(Dive, "DiveZombie", 1f, 1.6f, 0, 12, "Zombie");
+        zombie.AddComponent<AutoSetPosOnPool>();
         Dive.AddComponent<StaticObjectMovmentAndDisable>();
         Build.Add<DiveZombie>(Dive, ("landPos", land.transform), ("zombie", zombie.transform), ("landPosGFX", mark),
             ("landPosGFXRenderer", Build.SpriteOn(mark, "DiveMark", 1.2f, 0.5f)));
@@ -89,6 +91,7 @@ public class RunPrefabs
         Build.Add<global::Egg>(Egg, ("gfx", eggGfx));
         Spike = Thrown("Spike", false, 25f);
         Bruce = Thrown("Bruce", true, 40f);
+        Bruce.AddComponent<AddRepetativeRotation>();
         Ball = Prefab("Ball", 0.4f, 0.4f);
         Trail(Ball);
         Ball.AddComponent<global::Ball>();

@@ -22,10 +22,12 @@ public static class MainMenuScene
         var fps = Make.Obj("FrameRate");
         fps.AddComponent<FrameRate>();
         fps.AddComponent<TargetFPS>();
+        fps.AddComponent<IfItsBuildDisablePlease>();
         Shared.MainCamera();
 
         var canvas = Shared.Canvas("Canvas").transform;
         var mainMenu = Shared.Ui("MainMenu", canvas);
+        mainMenu.AddComponent<AddCanvasAnimation>();
         var settings = Shared.Ui("Settings", canvas);
         var shop = Shared.Ui("Shop", canvas);
         // Made after the three canvases, so they wake (PlayerData finds the shop's GunPreview) before it hides two of them.

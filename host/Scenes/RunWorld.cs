@@ -54,6 +54,7 @@ public static class RunWorld
         Shared.Image("Bar", bossBar.transform, Make.Sprite("BossHealth", 6f, 0.3f), 0, 0, true);
         Make.Add<BossHealthBar>(bossBar, ("bossImage", bossImage), ("scream", a.Bosses[0]), ("kid", a.Bosses[1]),
             ("gorilla", a.Bosses[2]), ("tricycle", a.Bosses[3]), ("foot", a.Bosses[4]));
+        bossBar.AddComponent<AddCanvasAnimBoss>();
         var loot = Member("LootBox", h, UIMemeberType.LootBoxImage, 0, 0);
         loot.AddComponent<Image>().sprite = Make.Sprite("LootBox", 3f, 3f);
         Shared.Ui("Loot", loot.transform).AddComponent<RawImage>();
@@ -297,6 +298,7 @@ public static class RunWorld
             gameOver.SetActive(true);
         }, 0, -50);
         gameOver.AddComponent<OnEnableCallSetStats>();
+        gameOver.AddComponent<AddCanvasAnimation>();
         var ad = MenuButton("Ad", gameOver.transform, ButtonType.WatchAddAndDoubleIncome, 0, 0);
         MenuButton("Restart", gameOver.transform, ButtonType.Restart, 0, -100);
         MenuButton("Menu", gameOver.transform, ButtonType.BackToMenu, 0, -200);
