@@ -54,6 +54,7 @@ public static class RunWorld
         Shared.Image("Bar", bossBar.transform, Make.Sprite("BossHealth", 6f, 0.3f), 0, 0, true);
         Make.Add<BossHealthBar>(bossBar, ("bossImage", bossImage), ("scream", a.Bosses[0]), ("kid", a.Bosses[1]),
             ("gorilla", a.Bosses[2]), ("tricycle", a.Bosses[3]), ("foot", a.Bosses[4]));
+        bossBar.AddComponent<AddCanvasAnimBoss>();
         var loot = Member("LootBox", h, UIMemeberType.LootBoxImage, 0, 0);
         loot.AddComponent<Image>().sprite = Make.Sprite("LootBox", 3f, 3f);
         Shared.Ui("Loot", loot.transform).AddComponent<RawImage>();
@@ -161,10 +162,11 @@ public static class RunWorld
         player.AddComponent<AutoScaler>();
         Make.Add<AudioSource>(player, ("playOnAwake", false));
         player.AddComponent<InputReader>();
+        // Before Move, as the script order has it: its zeroed input reaches Move the same frame.
+        player.AddComponent<PlayerObstacleStuck>();
         Make.Add<Move>(player, ("runAudioSource", runSound));
         Make.Add<Jump>(player, ("shadow", shadow));
         Make.Add<PlayerStuck>(player, ("DisableOnJellyGameObejct", items), ("jumpButtonImage", jumpImage));
-        player.AddComponent<PlayerObstacleStuck>();
         Make.Add<StaticObjectMovmentAndDisable>(player, ("dontDestroy", true));
         Make.Add<PlayerDeath>(player, ("playerDeath", ragdoll));
         player.AddComponent<PlayerOutOfScreen>();
@@ -253,7 +255,8 @@ public static class RunWorld
             for (int i = 0; i < at.Length; i++) points.Add(Make.Obj(side + i, spawners.transform, at[i]).transform);
             return points;
         }
-        Make.Add<EnemySpawner>(spawners, ("bossOne", p.BossOne), ("bossTwo", p.KidBoss), ("bossThree", p.Gorilla),
+        // A line or rain stops the others and they restart from zero after it: its 20 s lets each, the jell's 10 s too, have its turn.
+        Make.Add<EnemySpawner>(spawners, ("gerdAndRainSpawnDelay", 20f), ("bossOne", p.BossOne), ("bossTwo", p.KidBoss), ("bossThree", p.Gorilla),
             ("bossFour", p.Tricycle), ("bossFive", p.Foot), ("diveZombieRainWarning", p.DiveRainWarning),
             ("upSpawnPosPoints", Points("Up", new Vector2(-5, 6), new Vector2(0, 6), new Vector2(5, 6))),
             ("downSpawnPosPoints", Points("Down", new Vector2(-5, -6), new Vector2(0, -6), new Vector2(5, -6))),
@@ -295,6 +298,7 @@ public static class RunWorld
             gameOver.SetActive(true);
         }, 0, -50);
         gameOver.AddComponent<OnEnableCallSetStats>();
+        gameOver.AddComponent<AddCanvasAnimation>();
         var ad = MenuButton("Ad", gameOver.transform, ButtonType.WatchAddAndDoubleIncome, 0, 0);
         MenuButton("Restart", gameOver.transform, ButtonType.Restart, 0, -100);
         MenuButton("Menu", gameOver.transform, ButtonType.BackToMenu, 0, -200);
