@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using MyketPlugin;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -59,6 +61,25 @@ public abstract class HostTest : IDisposable
     /// <summary>The audio manager's source that plays that sound.</summary>
     protected static AudioSource Source(string sound) =>
         AudioManager.current.gameObject.GetComponents<AudioSource>().FirstOrDefault(a => a.clip.name == sound);
+
+    /// <summary>
+    /// Runs the action with both stores (Unity IAP, used by the shop's buttons, and Myket) answering
+    /// every purchase as paid, and puts them back to answering unpaid afterwards.
+    /// </summary>
+    protected static void WhileStoresAnswerPaid(Action action)
+    {
+        try
+        {
+            UnityPurchasing.answerPaid = true;
+            MyketIAB.answerPaid = true;
+            action();
+        }
+        finally
+        {
+            UnityPurchasing.answerPaid = false;
+            MyketIAB.answerPaid = false;
+        }
+    }
 
     /// <summary>Restarts the program on the same data folder: a new world, then scene N.</summary>
     protected void Restart(int scene)

@@ -204,7 +204,7 @@ public class RunTests : RunStateTest
 
         // At level 4 (as a checkpoint there starts the run) a jell and a single dive come before any line or rain.
         Run("click Skip", "wait 3", "click GameOver/Restart", "wait 3");
-        var spawner = One<EnemySpawner>();
+        spawner = One<EnemySpawner>();
         spawner.level = 4;
         KeepAlive();
         bool dive = false;
@@ -218,7 +218,7 @@ public class RunTests : RunStateTest
     public void EachWaveShortensTheSpawnDelaysOfTheEnemyTypesOfTheLevel()
     {
         StartRunFromMenu();
-        var spawner = One<EnemySpawner>();
+        spawner = One<EnemySpawner>();
         float Delay(string type) => (float)Build.Get(spawner, type + "SpawnDelay");
         // No hit ends the run while the first wave comes.
         DeathEvent.current.gameIsOver = true;

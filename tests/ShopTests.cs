@@ -1,8 +1,5 @@
-using System;
 using System.Linq;
-using MyketPlugin;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -122,7 +119,7 @@ public class ShopTests : HostTest
         Run("click Shop", "click Next");
         var purchase = One<Purchase>();
         purchase.BuyFromMyket("FeriShotgun", ProductKind.Gun);
-        Assert.Single(output.ToString().Split("FAIL : ").Skip(1));
+        Assert.Equal(1, output.ToString().Split("FAIL : ").Length - 1);
         Assert.DoesNotContain("FeriShotgun", PlayerData.current.boughtGunsIds);
         WhileStoresAnswerPaid(() =>
         {
@@ -136,23 +133,4 @@ public class ShopTests : HostTest
     }
 
     static Image Picture(string name) => Find(name).GetComponent<Image>();
-
-    /// <summary>
-    /// Runs the action with both stores (Unity IAP, used by the shop's buttons, and Myket) answering
-    /// every purchase as paid, and puts them back to answering unpaid afterwards.
-    /// </summary>
-    internal static void WhileStoresAnswerPaid(Action action)
-    {
-        try
-        {
-            UnityPurchasing.answerPaid = true;
-            MyketIAB.answerPaid = true;
-            action();
-        }
-        finally
-        {
-            UnityPurchasing.answerPaid = false;
-            MyketIAB.answerPaid = false;
-        }
-    }
 }

@@ -15,7 +15,7 @@ public class ToolsTests : HostTest
         Assert.Contains("[log] Purchase of premium failed", Run("click Gas", "click InfiniteGas", "click Premium"));
         Assert.Equal(0, vehicle.gas);
         Assert.Equal("CarDefault", skin.sprite.name);
-        ShopTests.WhileStoresAnswerPaid(() =>
+        WhileStoresAnswerPaid(() =>
         {
             Run("click Gas");
             Assert.Equal(1, vehicle.gas);
