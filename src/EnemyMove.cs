@@ -68,6 +68,9 @@ public class EnemyMove : MonoBehaviour
         yield return null;
         targetTransfrom = Refrences.current.player.transform;
         followSpeed = Properties.followSpeed;
+        currentFollowSpeed = 0;
+        speedFactor = 1;
+        speedIsHalf = false;
         rushSpeed = Properties.rushSpeed;
         startPos = transform.position;
         rushVector = Vector2.zero;
@@ -189,8 +192,7 @@ public class EnemyMove : MonoBehaviour
     }
     private void Follow()
     {
-        // Follow speed ramps up by 5 per second up to followSpeed; it is not reset on re-enable,
-        // so a reused enemy starts at full speed.
+        // Follow speed ramps up by 5 per second up to followSpeed, from zero on each spawn.
         if (currentFollowSpeed < followSpeed)
         {
             currentFollowSpeed += Time.deltaTime * currentFollowSpeedIncreaseRate;

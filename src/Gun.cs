@@ -162,6 +162,7 @@ public class Gun : MonoBehaviour
         {
             if (!bullet.activeInHierarchy)
             {
+                SetBulletData(bullet);
                 bullet.SetActive(true);
                 return bullet;
             }

@@ -25,9 +25,9 @@ public class PlayerObstacleStuck : MonoBehaviour
         staticObjectMovment = GetComponent<StaticObjectMovmentAndDisable>();
 
         staticObjectMovment.enabled = false;
-
-        // Subscribed in Awake but removed in OnDisable, so after one disable and re-enable the
-        // events no longer reach these handlers.
+    }
+    private void OnEnable()
+    {
         OnStuckEvent += OnStuck;
         OnUnStuckEvent += OnUnStuck;
     }

@@ -62,6 +62,13 @@ public class DeathTests : RunStateTest
         Run("wait 1.5");
         DeathEvent.current.CallDeathEvent();
         Assert.True(Player.activeSelf);
+        // The revived player is held and carried by an obstacle again.
+        var obstacle = One<Obstacle>().transform;
+        obstacle.position = Player.transform.position;
+        Run("wait 0.3");
+        Assert.True((bool)Build.Get(One<PlayerObstacleStuck>(), "isStuck"));
+        Assert.Equal(obstacle.position.x, Player.transform.position.x, 0.1);
+        obstacle.position += new Vector3(5, 0, 0);
 
         Run("wait 0.6");
         One<PlayerWallet>().AddCoin(7);

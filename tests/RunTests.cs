@@ -135,6 +135,11 @@ public class RunTests : RunStateTest
         var shot = (float)Build.Get(Player.GetComponent<Gun>(), "shootedBullets");
         Assert.InRange(shot, 3, 11);
         Assert.Equal((12 - shot).ToString(), Text("FeriBullets"));
+        // Both guns fire Normal bullets from one pool; a later Colt hit still costs the Colt's 22.
+        var next = Enemy((Vector2)Player.transform.position + new Vector2(4, 0.5f));
+        float full = next.health;
+        Assert.True(Until(() => next.health < full, 2));
+        Assert.Equal(full - 22, next.health);
     }
 
     [Fact]
@@ -195,6 +200,13 @@ public class RunTests : RunStateTest
         Assert.True(KillCounter.current.totalKillCount > kills);
         Run("wait 0.6");
         Assert.False(dying.gameObject.activeSelf);
+        // A zombie reused after a slow-down comes back at full speed, its follow ramping from zero.
+        behind.HalfTheSpeed();
+        behind.gameObject.SetActive(false);
+        behind.gameObject.SetActive(true);
+        Run("wait 0.05");
+        Assert.False(behind.speedIsHalf);
+        Assert.InRange((float)Build.Get(behind, "currentFollowSpeed"), 0, 0.5f);
 
         Thin(0.3f, 0);
         Run("wait 0.1");
