@@ -52,6 +52,8 @@ public class JellZombie : MonoBehaviour
         autoSpriteOrderer.enabled = true;
 
         reached = false;
+        speedFactor = 1f;
+        speedIsHalf = false;
     }
     private void Awake()
     {

@@ -86,6 +86,8 @@ public class RunTests : RunStateTest
         var jell = Place(PooledObject.JellZombie, ground + new Vector3(2, 0, 0));
         Run("wait 1.5");
         Assert.True(stuck.stucked);
+        // Slowed by the hoop as it holds, so the jump frees the player inside the two seconds of the slow.
+        jell.GetComponent<JellZombie>().HalfTheSpeed();
         Assert.Equal(1f, Player.GetComponent<Jump>().jumpHeight);
         Assert.All(Player.GetComponentsInChildren<Gun>(), g => Assert.False(g.enabled));
         Press(4);
@@ -96,6 +98,10 @@ public class RunTests : RunStateTest
         Assert.All(Player.GetComponentsInChildren<Gun>(), g => Assert.True(g.enabled));
         Run("wait 1");
         Assert.False(jell.activeSelf);
+        // Its next use from the pool starts at full speed and can be slowed again.
+        Assert.Same(jell, Place(PooledObject.JellZombie, ground + new Vector3(0, 8, 0)));
+        Assert.False(jell.GetComponent<JellZombie>().speedIsHalf);
+        jell.SetActive(false);
 
         Object.Instantiate(RunPrefabs.Get().Tricycle);
         Run("wait 3");
