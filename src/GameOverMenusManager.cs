@@ -67,11 +67,11 @@ public class GameOverMenusManager : MonoBehaviour
     {
         if (lerpDone) return;
         
-        if(lerpingValue < endValue)
+        if(lerpingValue < (int)endValue)
         {
             lerpedTime += Time.unscaledDeltaTime;
-            // Truncating to int shows whole numbers; the lerp clamps at endValue, which makes the
-            // loop end.
+            // Truncating to int shows whole numbers; the lerp clamps at endValue, whose whole part
+            // makes the loop end.
             lerpingValue = (int)Mathf.Lerp(startValue, endValue, lerpedTime / duration);
         }
         else { lerpDone = true; }

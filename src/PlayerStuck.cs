@@ -145,8 +145,9 @@ public class PlayerStuck : MonoBehaviour
             gun.enabled = false;
         }
         move.enabled = false;
-        // Rope never changes moveSpeed, so moveSpeedbeforeStuck keeps the value from the last
-        // jelly trap; the release restores that value.
+        // Rope never changes moveSpeed, but the release restores moveSpeedbeforeStuck, so it is
+        // saved here too.
+        moveSpeedbeforeStuck = move.moveSpeed;
         jumpHeightbeforeStuck = jump.jumpHeight;
         jump.jumpHeight = 0;
 

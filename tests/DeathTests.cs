@@ -73,6 +73,8 @@ public class DeathTests : RunStateTest
         Run("wait 0.6");
         One<PlayerWallet>().AddCoin(7);
         KillCounter.current.AddKill();
+        // A fractional distance counts up to its whole part.
+        TimerAndDistance.currnet.elapsedDistance += 0.5f;
         DeathEvent.current.CallDeathEvent();
         Run("wait 1.1");
         Assert.NotNull(Find("GameOver/Distance"));

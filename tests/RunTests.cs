@@ -107,10 +107,14 @@ public class RunTests : RunStateTest
         Run("wait 3");
         Assert.True(stuck.stucked);
         Assert.False(Player.GetComponent<Move>().enabled);
+        float speed = Player.GetComponent<Move>().moveSpeed;
         Press(9);
         Assert.True(stuck.stucked);
-        Press(1);
+        Run("press space");
         Assert.False(stuck.stucked);
+        // The release gives back the speed held when the rope caught, not the jelly's older one.
+        Assert.Equal(speed, Player.GetComponent<Move>().moveSpeed);
+        Run("wait 0.1");
         Assert.True(Player.GetComponent<Move>().enabled);
     }
 
