@@ -25,6 +25,12 @@ public class InputReader : MonoBehaviour, PlayerInputActionMap.IPlayerActions
         playerInputMap.Player.Enable();
     }
 
+    private void OnDestroy()
+    {
+        // Disabled so the map stops calling back into this destroyed reader.
+        playerInputMap.Player.Disable();
+    }
+
     private void Update()
     {
         // Copied every frame, so moveInput shows the joystick state as of this Update.

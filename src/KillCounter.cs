@@ -98,7 +98,8 @@ public class KillCounter : MonoBehaviour
 
     public void DoubleKillCount()
     {
-        // Each call starts a new routine, so an earlier one ending switches doubling off early.
+        // A running routine is stopped first, so each pickup gets its full duration.
+        StopCoroutine(nameof(DoubleKillCountRoutine));
         StartCoroutine(nameof(DoubleKillCountRoutine));
     }
 

@@ -9,9 +9,11 @@ public class PlayAAudioClip : MonoBehaviour
     [SerializeField] private string soundName;
    [Header("~~~~~~If its not Music~~~~~~")] [SerializeField] private bool isSoundNotMusic;
     [SerializeField] private bool oneShot;
+    private bool started;
 
     private void Start()
     {
+        started = true;
         if (isSoundNotMusic)
         {
             // Sound clips are skipped when "Sound" is 1; a missing key reads as 0, so it plays by
@@ -25,12 +27,12 @@ public class PlayAAudioClip : MonoBehaviour
     }
 
     /// <summary>
-    /// Sounds replay on every enable, so a first enable can play them alongside Start; music plays
-    /// only from Start.
+    /// Sounds replay on every later enable; the first one is left to Start, and music plays only
+    /// from Start.
     /// </summary>
     private void OnEnable()
     {
-        if(!isSoundNotMusic) return;
+        if(!isSoundNotMusic || !started) return;
         if(PlayerPrefs.GetInt("Sound") == 1) return;
         Play();
     }

@@ -43,8 +43,7 @@ public class PlayerData : MonoBehaviour
         current = this;
 
 
-        // No separator is added, so the file name is joined directly to the folder name.
-        path = Application.persistentDataPath + "SaveFile.json";
+        path = Path.Combine(Application.persistentDataPath, "SaveFile.json");
         DontDestroyOnLoad(this.gameObject);
 
         // Load runs during Awake and looks up GunPreview in the scene, so one must already exist
@@ -70,13 +69,14 @@ public class PlayerData : MonoBehaviour
     string gamePlaySceneName = "GamePlay";
     private void SceneUnLoaded(Scene arg0)
     {
-        // Leaving gameplay after using the checkpoint clears it in memory only; an unused
+        // Leaving gameplay after using the checkpoint clears it on disk too; an unused
         // checkpoint is written to disk.
         if (arg0.name == gamePlaySceneName)
         {
             if (checkPointUsed)
             {
                 ResetCheckPoint();
+                Save();
                 return;
             }
             if (hasCheckPoint && !checkPointUsed)

@@ -26,6 +26,11 @@ public class PlayerInputActionMap
         {
             jump.Enable();
         }
+
+        public void Disable()
+        {
+            jump.Disable();
+        }
     }
 
     public interface IPlayerActions

@@ -34,7 +34,7 @@ public class PlayerWallet : MonoBehaviour
         if (coinImage.rectTransform.localScale == Vector3.one)
             return;
 
-        coinImage.DOKill();
+        coinImage.rectTransform.DOKill();
         coinImage.rectTransform.DOScale(Vector3.one, .5f);
     }
     public void AddCoin(int coinValue, bool heavyAnimation = false, bool doAnim = true)
@@ -85,8 +85,8 @@ public class PlayerWallet : MonoBehaviour
 
     public void DoubleCoin()
     {
-        // Each call starts its own routine; the first to finish turns double coin off even if a
-        // later one is still running.
+        // A running routine is stopped first, so each pickup gets its full duration.
+        StopCoroutine(nameof(DoubleCoinRoutine));
         StartCoroutine(nameof(DoubleCoinRoutine));
     }
     System.Collections.IEnumerator DoubleCoinRoutine()

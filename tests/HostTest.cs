@@ -93,8 +93,7 @@ public abstract class HostTest : IDisposable
         World.Reset();
         Console.SetOut(console);
         Assert.DoesNotContain("[exception]", output.ToString());
+        // The game keeps its save file inside the folder, so this removes it too.
         try { Directory.Delete(dataDir, true); } catch (IOException) { }
-        // The game keeps its save file beside the folder (persistentDataPath + "SaveFile.json").
-        File.Delete(dataDir + "SaveFile.json");
     }
 }

@@ -91,8 +91,8 @@ public class MenuTests : HostTest
         Assert.Equal(new[] { "FeriColt", "MiniFeriPistol", "MiniFeriBow" }, data.boughtGunsIds);
         Assert.Equal("MiniFeriBow", data.miniFeriGun.ID);
         Assert.True(data.hasCheckPoint && !data.checkPointUsed);
-        // The game joins the file name to the folder name without a separator.
-        Assert.DoesNotContain("MiniFeriBow", File.ReadAllText(dataDir + "SaveFile.json"));
+        // The save file, inside the data folder, is encoded.
+        Assert.DoesNotContain("MiniFeriBow", File.ReadAllText(Path.Combine(dataDir, "SaveFile.json")));
     }
 
     [Fact]

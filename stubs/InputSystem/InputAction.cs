@@ -48,6 +48,12 @@ namespace UnityEngine.InputSystem
             enabledActions.Add(this);
         }
 
+        public void Disable()
+        {
+            enabled = false;
+            enabledActions.Remove(this);
+        }
+
         /// <summary>A press and release of the control at path: each enabled action bound to it is started, performed and canceled.</summary>
         internal static void Actuate(string path)
         {
