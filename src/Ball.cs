@@ -27,11 +27,12 @@ public class Ball : MonoBehaviour
 
         Targeter targeter = Targeter.current;
         enemy = targeter.unTargetedEnemiesList[UnityEngine.Random.Range(0, targeter.unTargetedEnemiesList.Count)];
-        enemy.SetTarget();
         if (enemy == null)
         {
             Disable();
+            return;
         }
+        enemy.SetTarget();
         StartCoroutine("BallShoot");
     }
     IEnumerator BallShoot()
@@ -62,6 +63,7 @@ public class Ball : MonoBehaviour
         {
             enemy.TakeDamage(damage);
             enemy.UnSetTarget();
+            enemy = null;
         }
         // Exits to a random x from -12 to 11 at y 10, because integer Random.Range excludes the
         // max.
@@ -70,9 +72,15 @@ public class Ball : MonoBehaviour
 
     void Disable()
     {
-        // Clears the timer and tween so neither fires after the ball returns to the pool.
+        // Clears the timer and tween so neither fires after the ball returns to the pool, and frees
+        // an enemy the ball never reached so it can be aimed at again.
         CancelInvoke();
         transform.DOKill();
+        if (enemy != null && enemy.gameObject.activeInHierarchy)
+        {
+            enemy.UnSetTarget();
+            enemy = null;
+        }
         gameObject.SetActive(false);
         trail.Clear();
     }

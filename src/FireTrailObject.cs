@@ -4,12 +4,16 @@ public class FireTrailObject : MonoBehaviour
 {
     private float damage = 10f;
     /// <summary>
-    /// Damages anything that enters and expects every collider it touches to have an EnemyDeath in
-    /// its children.
+    /// Damages an enemy that enters; a collider with no EnemyDeath in its children, such as the
+    /// player's, is left alone.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        collision.gameObject.GetComponentInChildren<EnemyDeath>().TakeDamage(damage);
+        EnemyDeath enemyDeath = collision.gameObject.GetComponentInChildren<EnemyDeath>();
+        if (enemyDeath != null)
+        {
+            enemyDeath.TakeDamage(damage);
+        }
     }
 
 }

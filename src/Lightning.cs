@@ -48,7 +48,7 @@ public class Lightning : MonoBehaviour
         // starting pose and later enables restore it.
         if (initialPos == Vector2.zero)
         {
-            initialPos = GFX.transform.position;
+            initialPos = GFX.transform.localPosition;
         }
         GFX.transform.localPosition = initialPos;
         if (initialScale == Vector2.zero)
@@ -56,8 +56,8 @@ public class Lightning : MonoBehaviour
             initialScale = GFX.transform.localScale;
         }
         GFX.transform.localScale = initialScale;
-        // A zero z component is taken to mean the rotation has not been captured yet.
-        if (initialRotation.z == 0)
+        // An all-zero quaternion, which is no rotation, marks the rotation as not yet captured.
+        if (initialRotation.Equals(new Quaternion(0, 0, 0, 0)))
         {
             initialRotation = GFX.transform.localRotation;
         }
@@ -104,7 +104,7 @@ public class Lightning : MonoBehaviour
         target.TakeDamage(damage);
         yield return new WaitForSeconds(.2f);
         yield return new WaitForSeconds(.2f);
-        GFX.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        GFX.transform.localRotation = Quaternion.identity;
         GFX.transform.localScale = traceScale;
         GFX.transform.position = tracePoint.transform.position;
         animator.Play(traceAnim);

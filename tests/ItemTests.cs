@@ -97,6 +97,9 @@ public class ItemTests : RunStateTest
         Run("wait 3");
         Assert.All(enemies, e => Assert.True(e.health < 150));
         Assert.All(lists, l => Assert.True(Pool(l).Count >= 2, l));
+        // A strike enabled away from the origin keeps its bolt at its own offset above the strike.
+        var strike = Object.Instantiate(RunPrefabs.Get().Lightning, new Vector3(4, 2, 0), Quaternion.identity);
+        Assert.Equal(new Vector3(0, 3, 0), strike.transform.Find("GFX").localPosition);
     }
 
     [Fact]
@@ -128,6 +131,8 @@ public class ItemTests : RunStateTest
         items.Mine();
         Assert.True(Until(() => Pool("mineList").Count > 0, 3.1f));
         var near = Enemy((Vector2)Player.transform.position + new Vector2(3, 1));
+        // The player's body, with no EnemyDeath, lies in the trigger of each fire dropped under it.
+        Player.AddComponent<CircleCollider2D>().isTrigger = true;
         Enemy(new Vector2(5, 2));
         for (int i = 0; i < 6; i++)
         {
@@ -157,6 +162,7 @@ public class ItemTests : RunStateTest
         var fires = Object.FindObjectsOfType<FireTrailObject>();
         Assert.Equal(22, fires.Length);
         Assert.All(fires, f => Assert.Equal("UniversalMove", f.transform.parent.name));
+        Assert.DoesNotContain("[exception]", output.ToString());
         Assert.True(Until(() => Pool("devotedList").Count > 0, 4));
         Assert.True(Until(() => Pool("eggList").Count > 0, 4));
     }
