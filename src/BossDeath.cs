@@ -38,6 +38,11 @@ public class BossDeath : EnemyDeath
     }
     public override void Death(bool thisWayOfDeathIsCountedInKillCounter = true, bool playSound = true)
     {
+        // A hit leaving under one health kills; one more before the boss is gone must not pay or
+        // move the level again.
+        if (isDead)
+            return;
+
         onDeath?.Invoke();
 
         if (changeBoundry)
@@ -52,7 +57,7 @@ public class BossDeath : EnemyDeath
         FindObjectOfType<ZombieCrowd>()?.KillAllCrowd();
         UIManager.current.ToggleUIMemberEnable(UIManager.current.bossHealthBar, false);
 
-        base.Death(thisWayOfDeathIsCountedInKillCounter);
+        base.Death(thisWayOfDeathIsCountedInKillCounter, playSound);
 
         if(thisScriptIsAttachedToChildObject)
         {

@@ -27,7 +27,7 @@ public class EnemyDeath : MonoBehaviour
     Animator animator;
     [Header("Death")]
     int deathAnimationHash = Animator.StringToHash("Death");
-    bool isDead = false;
+    protected bool isDead = false;
     [SerializeField]
     private bool addToKillCounter = true;
     #region Others If Needed To Disable

@@ -7,6 +7,7 @@ public class RopeRotateAnimation : MonoBehaviour
 
     private void OnEnable()
     {
+        transform.DOKill();
         if (initialPos == Vector2.zero)
         {
             initialPos = transform.localPosition;

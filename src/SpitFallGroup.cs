@@ -17,11 +17,13 @@ public class SpitFallGroup : MonoBehaviour
 
     private void OnEnable()
     {
+        // One random spit is left off, leaving a gap in the pattern.
+        selected = fallenSpits[Random.Range(0, fallenSpits.Count)];
         int i = 0;
         foreach (var spit in fallenSpits)
         {
             i++;
-            spit.SetActive(true);
+            spit.SetActive(spit != selected);
             // 2 % i is zero only for i of 1 and 2, so just the first two spits are moved onto the
             // player.
             if (2 % i == 0)
@@ -30,12 +32,9 @@ public class SpitFallGroup : MonoBehaviour
             }
 
         }
-        // One random spit is switched off again, leaving a gap in the pattern.
-        selected = fallenSpits[Random.Range(0, fallenSpits.Count)];
-        selected.SetActive(false);
-
         // From 3 seconds on, the group checks once a second and disables itself once every spit is
-        // inactive.
+        // inactive; the check of an earlier enable is cancelled first.
+        CancelInvoke();
         InvokeRepeating("DisableCheck", 3f, 1);
     }
 

@@ -31,10 +31,11 @@ public class TricycleBoss : MonoBehaviour
         animator = GetComponentInChildren<Animator>();
         // From(-15,0) starts the boss off screen and slides it to its scene position over 1 s;
         // rope throwing only begins once it arrives.
+        float sceneY = transform.position.y;
         transform.DOMove(transform.position, 1).From(new Vector3(-15, 0)).OnComplete(StartRopeThrowing);
         // The 1 s delay lets the entry tween finish before the endless 1-unit yoyo bob starts, so
-        // the two moves never fight over the Y axis.
-        transform.DOMoveY(transform.position.y + 1, 3).SetDelay(1).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+        // the two moves never fight over the Y axis; it bobs from the scene height.
+        transform.DOMoveY(sceneY + 1, 3).SetDelay(1).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
         // Coroutines are started by name so StopCoroutine can stop them by the same string.
         StartCoroutine("SpawnScooter");
         StartCoroutine("IncrementScooterCount");
@@ -44,6 +45,8 @@ public class TricycleBoss : MonoBehaviour
 
     private void StartRopeThrowing()
     {
+        // A throw loop already running is stopped first, so only one ever runs.
+        StopCoroutine("ThrowRope");
         StartCoroutine("ThrowRope");
     }
 

@@ -28,7 +28,9 @@ public class BossTests : RunStateTest
         babies.AddBaby();
         babies.AddBaby();
         int coins = wallet.coinStorage;
-        boss.TakeDamage(boss.health);
+        // Half a point left kills; a hit after it pays and moves the level no more.
+        boss.TakeDamage(boss.health - 0.5f);
+        boss.TakeDamage(10);
         Assert.Equal(coins + Doubled(100), wallet.coinStorage);
         Assert.Null(Find("BossHealthBar"));
         Assert.Equal(2, spawner.level);
@@ -76,6 +78,15 @@ public class BossTests : RunStateTest
             Run("wait 0.05");
             Assert.Equal(portrait, Sprite("BossHealthBar/BossImage"));
             Assert.True(Until(attack, 12), portrait);
+            if (portrait == "KidPortrait")
+            {
+                // The first spit group, taken again once its spits are gone: the gap's spit stays off and still.
+                var group = Find("SpitFallGroup(Clone)");
+                Assert.True(Until(() => !group.activeSelf, 40) && Until(() => group.activeSelf, 10));
+                var gap = ((GameObject)Build.Get(group.GetComponent<SpitFallGroup>(), "selected")).transform.Find("Spit");
+                Vector3 still = gap.position;
+                Assert.False(Until(() => gap.position != still, 9));
+            }
             var boss = Object.FindObjectOfType<BossDeath>();
             boss.TakeDamage(boss.health);
             Assert.True(Until(() => Background() == next, 15), next);
