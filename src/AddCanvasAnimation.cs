@@ -75,7 +75,8 @@ public class AddCanvasAnimation : MonoBehaviour
     
     private void OnDisable() 
     {
-        rectTransform.DOKill();
+        // Completing puts the element back where it sits, so the next enable's tween ends there.
+        rectTransform.DOKill(true);
     }
     private enum AnimationType
     {

@@ -11,4 +11,9 @@ public class AddRepetativeRotation : MonoBehaviour
         transform.DORotate(new Vector3(0, 0, 90), 1f).From(Vector3.zero).SetLoops(-1, LoopType.Incremental).SetEase(Ease.Linear);
     }
 
+    private void OnDisable()
+    {
+        transform.DOKill();
+    }
+
 }

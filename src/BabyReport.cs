@@ -14,7 +14,7 @@ public class BabyReport : MonoBehaviour
     [SerializeField] RectTransform coinAndTextRectTransform;
     [SerializeField] RectTransform goalRectTransform;
     float duration = 2;
-    Vector2 intitalPos = Vector2.zero;
+    Vector2? intitalPos;
     Vector2 initialScale = Vector2.zero;
     void OnEnable()
     {
@@ -26,13 +26,13 @@ public class BabyReport : MonoBehaviour
         {
             baby = FindObjectOfType<Babies>();
         }
-        // Zero marks the position and scale as not yet captured. After the first enable, the
-        // cached values undo the last run's tweens.
-        if (intitalPos == Vector2.zero)
+        // Null marks the position, and zero the scale, as not yet captured. After the first enable,
+        // the cached values undo the last run's tweens.
+        if (intitalPos == null)
         {
             intitalPos = coinAndTextRectTransform.anchoredPosition;
         }
-        coinAndTextRectTransform.anchoredPosition = intitalPos;
+        coinAndTextRectTransform.anchoredPosition = intitalPos.Value;
         if (initialScale == Vector2.zero)
         {
             initialScale = coinAndTextRectTransform.localScale;
@@ -56,7 +56,7 @@ public class BabyReport : MonoBehaviour
         // Subtracts 1 from x and y only; z is unchanged. For example, a start of (2,2) ends at
         // (1,1).
         coinAndTextRectTransform.DOScale(coinAndTextRectTransform.localScale - new Vector3(1, 1), 1).From(initialScale);
-        coinAndTextRectTransform.DOAnchorPos(goalRectTransform.anchoredPosition, 1).From(intitalPos);
+        coinAndTextRectTransform.DOAnchorPos(goalRectTransform.anchoredPosition, 1).From(intitalPos.Value);
 
         yield return new WaitForSeconds(duration);
         gameObject.SetActive(false);

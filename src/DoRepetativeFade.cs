@@ -17,7 +17,7 @@ public class DoRepetativeFade : MonoBehaviour
     {
       if(image != null)
         {
-            // Infinite yoyo loop; each enable adds another tween on the same target.
+            // Infinite yoyo loop, killed again in OnDisable.
             image.DOFade(from, duration).From(1).SetLoops(-1, LoopType.Yoyo);
         }
         else if(spriteRenderer != null)
@@ -27,6 +27,18 @@ public class DoRepetativeFade : MonoBehaviour
         else
         {
             Debug.LogWarning("Initilize Something Please, what should i Fade?");
+        }
+    }
+
+    void OnDisable()
+    {
+        if(image != null)
+        {
+            image.DOKill();
+        }
+        else if(spriteRenderer != null)
+        {
+            spriteRenderer.DOKill();
         }
     }
 }

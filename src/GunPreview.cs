@@ -112,7 +112,10 @@ public class GunPreview : MonoBehaviour
 
     private void OnDisable()
     {
-        AudioManager.current.Stop("Treadmill");
+        if (AudioManager.current != null)
+        {
+            AudioManager.current.Stop("Treadmill");
+        }
     }
     /// <summary>
     /// Mini Feri's hands are posed from its first gun here because SetGun only poses the character
@@ -390,7 +393,8 @@ public class GunPreview : MonoBehaviour
         {
             data.miniFeriGun = miniFeriGuns[0];
         }
-        tickImage.enabled = false;
+        // Unequipping the first gun equips it again, so its tick stays on.
+        tickImage.enabled = (data.feriGun == currentGun || data.miniFeriGun == currentGun);
         data.Save();
     }
 

@@ -18,8 +18,15 @@ public class ReloadBar : MonoBehaviour
     private void Awake()
     {
         // A copied material gives each bar its own _Arc2 value instead of changing the shared one.
-        material = new Material(barSpriteRenderer.material);
+        rootMaterial = barSpriteRenderer.material;
+        material = new Material(rootMaterial);
         barSpriteRenderer.material = material;
+    }
+    private void OnDestroy()
+    {
+        // Both the getter's instance and the copy belong to this bar alone.
+        Destroy(rootMaterial);
+        Destroy(material);
     }
     private void Update()
     {

@@ -13,9 +13,14 @@ public class ShineAnimation : MonoBehaviour
             spriteRenderer = GetComponent<SpriteRenderer>();
         }
 
-        // Starts a new endless fade each time the object is enabled, going from 1 to 0 every
-        // second.
+        // Starts an endless fade each time the object is enabled, going from 1 to 0 every
+        // second; OnDisable kills it.
         spriteRenderer.DOFade(0, duraion).From(1).SetLoops(-1);
+    }
+
+    private void OnDisable()
+    {
+        spriteRenderer.DOKill();
     }
 
 }

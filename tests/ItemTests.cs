@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -97,6 +98,8 @@ public class ItemTests : RunStateTest
         Run("wait 3");
         Assert.All(enemies, e => Assert.True(e.health < 150));
         Assert.All(lists, l => Assert.True(Pool(l).Count >= 2, l));
+        // A bruce back in the pool keeps no spin; one in flight spins by a single tween.
+        Assert.All(Pool("bruceList"), b => Assert.Equal(b.activeSelf ? 1 : 0, b.transform.DOKill()));
     }
 
     [Fact]
@@ -184,6 +187,15 @@ public class ItemTests : RunStateTest
         Run("wait 1.5");
         Assert.True(Player.activeSelf);
         Assert.False(DeathEvent.current.gameIsOver);
+
+        // The baby report, laid out at the origin, goes back there each time it shows.
+        KeepAlive();
+        var report = UIManager.current.babyReportImage.GetComponent<RectTransform>();
+        report.anchoredPosition = Vector2.zero;
+        report.gameObject.SetActive(true);
+        Assert.True(Until(() => !report.gameObject.activeSelf, 4));
+        report.gameObject.SetActive(true);
+        Assert.Equal(Vector2.zero, report.anchoredPosition);
     }
 
     [Fact]

@@ -28,6 +28,9 @@ public class MenuTests : HostTest
         Assert.Null(Find("MainMenu/Play"));
         Run("click SettingBack");
         Assert.NotNull(Find("MainMenu/Play"));
+        // Hidden mid-entrance, the panel still comes back to its place.
+        Run("wait 1.5");
+        Assert.Equal(0f, Find("MainMenu").transform.position.y);
         Run("click Shop");
         Assert.NotNull(Find("Shop/Next"));
         Run("click ShopBack", "click Play", "wait 0.1");

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -230,6 +231,13 @@ public class RunTests : RunStateTest
         // A frame on, so the new jell has started (its OnDisable reads the player Start finds) before the scene goes.
         Run("wait 0.02");
         Assert.Null(Build.Get(spawner, "InstantiatedDiveZombieWarning"));
+
+        // Each dive rain shows the one warning again, which blinks by a single fade.
+        spawner.StartCoroutine("DiveZombieRain");
+        var warning = (GameObject)Build.Get(spawner, "InstantiatedDiveZombieWarning");
+        Assert.True(Until(() => !warning.activeSelf, 8));
+        spawner.StartCoroutine("DiveZombieRain");
+        Assert.Equal(1, warning.GetComponent<SpriteRenderer>().DOKill());
     }
 
     [Fact]
