@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -100,6 +101,8 @@ public class ItemTests : RunStateTest
         // A strike enabled away from the origin keeps its bolt at its own offset above the strike.
         var strike = Object.Instantiate(RunPrefabs.Get().Lightning, new Vector3(4, 2, 0), Quaternion.identity);
         Assert.Equal(new Vector3(0, 3, 0), strike.transform.Find("GFX").localPosition);
+        // A bruce back in the pool keeps no spin; one in flight spins by a single tween.
+        Assert.All(Pool("bruceList"), b => Assert.Equal(b.activeSelf ? 1 : 0, b.transform.DOKill()));
     }
 
     [Fact]
@@ -190,6 +193,15 @@ public class ItemTests : RunStateTest
         Run("wait 1.5");
         Assert.True(Player.activeSelf);
         Assert.False(DeathEvent.current.gameIsOver);
+
+        // The baby report, laid out at the origin, goes back there each time it shows.
+        KeepAlive();
+        var report = UIManager.current.babyReportImage.GetComponent<RectTransform>();
+        report.anchoredPosition = Vector2.zero;
+        report.gameObject.SetActive(true);
+        Assert.True(Until(() => !report.gameObject.activeSelf, 4));
+        report.gameObject.SetActive(true);
+        Assert.Equal(Vector2.zero, report.anchoredPosition);
     }
 
     [Fact]
