@@ -34,6 +34,8 @@ public class EnemySpawner : MonoBehaviour
     [SerializeField] GameObject bossFour;
     [SerializeField] GameObject bossFive;
     int bossWaveIndex = 2;
+    // Set while a boss wave has stopped regular spawning, until ChangeEnvironment restarts it.
+    bool spawningStoppedForBoss = false;
 
     [Header("Dive Zombie Rain")]
     [SerializeField] GameObject diveZombieRainWarning;
@@ -179,6 +181,7 @@ public class EnemySpawner : MonoBehaviour
         if (level != 1)
         {
             StopEnemySpawning();
+            spawningStoppedForBoss = true;
         }
         else if (debug)
         {
@@ -258,6 +261,7 @@ public class EnemySpawner : MonoBehaviour
         yield return new WaitForSeconds(delay);
         // Spawning and waves restart here after every boss, even on levels where spawning went on
         // during the fight.
+        spawningStoppedForBoss = false;
         StartCoroutine("StartEnemySpawning", true);
         StartCoroutine("NewWave");
     }
@@ -580,8 +584,10 @@ public class EnemySpawner : MonoBehaviour
         }
 
         // Regular spawning was stopped by GerdOrRain, apart from GerdOrRain itself, and restarts
-        // here without the start delay. This restart also starts a new GerdOrRain.
-        StartCoroutine("StartEnemySpawning", false);
+        // here without the start delay. This restart also starts a new GerdOrRain. A boss wave
+        // that stopped spawning meanwhile, or a boss fight, keeps it stopped.
+        if (!spawningStoppedForBoss && GameFlow.current.currentState == GameState.EnemyAttacking)
+            StartCoroutine("StartEnemySpawning", false);
     }
 
     IEnumerator DiveZombieRain()
@@ -623,8 +629,9 @@ public class EnemySpawner : MonoBehaviour
         }
         //desactive Warning
         InstantiatedDiveZombieWarning.SetActive(false);
-        //if it finished restart enemy spawn
-        StartCoroutine("StartEnemySpawning", false);
+        //if it finished restart enemy spawn, unless a boss wave or fight keeps it stopped
+        if (!spawningStoppedForBoss && GameFlow.current.currentState == GameState.EnemyAttacking)
+            StartCoroutine("StartEnemySpawning", false);
     }
 
     IEnumerator GerdOrRain()

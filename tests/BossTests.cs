@@ -56,6 +56,7 @@ public class BossTests : RunStateTest
     {
         StartRun();
         KeepAlive();
+        Quiet();
         spawner.level = 2;
         Func<Vector2> at = () => Object.FindObjectOfType<BossDeath>().transform.position;
         var bosses = new (string portrait, Func<bool> attack, string next)[]
@@ -68,8 +69,9 @@ public class BossTests : RunStateTest
         };
         foreach (var (portrait, attack, next) in bosses)
         {
-            // What NewWave does on every second wave.
+            // What NewWave does on every second wave, here while a Gerd line or a dive rain runs.
             spawner.StopCoroutine("NewWave");
+            spawner.StartCoroutine(portrait == "KidPortrait" ? "SpawnGerdZombie" : "DiveZombieRain");
             spawner.StartCoroutine("SpawnBoss");
             Assert.True(Until(() => Object.FindObjectOfType<BossDeath>() != null, 30), portrait);
             Assert.Equal(portrait, Sprite("BossReport/Panel/Boss"));
@@ -82,6 +84,8 @@ public class BossTests : RunStateTest
             Assert.True(Until(() => GameFlow.current.currentState == GameState.EnemyAttacking, 6));
         }
         Assert.Equal(1, spawner.level);
+        // Their end restarted no regular spawning in a boss wave.
+        Assert.Empty(Pool("thinZombieList"));
     }
 
     [Fact]
