@@ -62,8 +62,7 @@ public class CallGameOver : MonoBehaviour
 
                 if (magnitude <= checkForLayerRadious)
                 {
-                    // OnDeath is not invoked on this path, only in the branch without the layer
-                    // check.
+                    OnDeath?.Invoke();
                     DeathEvent.current.CallDeathEvent();
                 }
 

@@ -136,6 +136,9 @@ public class JellZombie : MonoBehaviour
     }
     private void SwitchToDeathState()
     {
+        // Each latch subscribes once, so the release ends it; a reused zombie is not killed by a
+        // later release.
+        playerStuckInJell.OnUnStucked -= SwitchToDeathState;
         currentState = ZombieState.Death;
         jellDeath.Death();
     }

@@ -101,7 +101,6 @@ public class RunTests : RunStateTest
         // Its next use from the pool starts at full speed and can be slowed again.
         Assert.Same(jell, Place(PooledObject.JellZombie, ground + new Vector3(0, 8, 0)));
         Assert.False(jell.GetComponent<JellZombie>().speedIsHalf);
-        jell.SetActive(false);
 
         Object.Instantiate(RunPrefabs.Get().Tricycle);
         Run("wait 3");
@@ -112,6 +111,8 @@ public class RunTests : RunStateTest
         Press(1);
         Assert.False(stuck.stucked);
         Assert.True(Player.GetComponent<Move>().enabled);
+        // The reused jell, still on its way, is not killed by the rope's release.
+        Assert.Equal("Follow", Build.Get(jell.GetComponent<JellZombie>(), "currentState").ToString());
     }
 
     [Fact]
@@ -214,9 +215,11 @@ public class RunTests : RunStateTest
         Assert.False(behind.speedIsHalf);
         Assert.InRange((float)Build.Get(behind, "currentFollowSpeed"), 0, 0.5f);
 
-        Thin(0.3f, 0);
+        bool touched = false;
+        Thin(0.3f, 0).GetComponent<CallGameOver>().OnDeath.AddListener(() => touched = true);
         Run("wait 0.1");
         Assert.False(Player.activeSelf);
+        Assert.True(touched);
         Run("wait 1");
         Assert.Equal(0f, Time.timeScale);
 
