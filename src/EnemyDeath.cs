@@ -54,6 +54,9 @@ public class EnemyDeath : MonoBehaviour
     private void OnEnable()
     {
         this.health = properties.health;
+        // A damage shake cut short by Death leaves the scale distorted, so reuse starts from the
+        // first scale.
+        transform.localScale = initialScale;
         // The enemy becomes targetable only after entering the box |x| < 7, |y| < 4 and one more
         // frame.
         StartCoroutine("AddToEnemyListWhenInBoundry");

@@ -64,13 +64,14 @@ public class UniversalSpeed : MonoBehaviour
     private float enemySlowDownDuration = 20f;
     public void SlowEnemiesDown()
     {
+        StopCoroutine(nameof(SlowEnemiesDownRoutine));
         StartCoroutine(nameof(SlowEnemiesDownRoutine));
     }
 
     IEnumerator SlowEnemiesDownRoutine()
     {
-        // Slow-downs do not stack; an earlier routine ending restores the speed to 1 while a later
-        // one is still running.
+        // Slow-downs do not stack; a later one stops the earlier routine, so the full duration
+        // counts from the latest.
         uinversalEnemySpeed = 0.5f;
         yield return new WaitForSeconds(enemySlowDownDuration);
         uinversalEnemySpeed = 1f;
