@@ -19,7 +19,7 @@ public class AutoScaler : MonoBehaviour
 
     private void Reset()
     {
-        if ((!standardScaleIsSet)) 
+        if (!standardScaleIsSet) 
         {
             normalScale = transform.localScale;
             standardScaleIsSet = true;

@@ -60,9 +60,7 @@ public class BossHealthBar : MonoBehaviour
     /// </summary>
     public void ReduceHealthBar(float normalaizedDamage)
     {
-        float a = healthBar.fillAmount;
-
-        healthBar.fillAmount = a - normalaizedDamage;
+        healthBar.fillAmount -= normalaizedDamage;
 
     }
 

@@ -83,7 +83,7 @@ public class Coin : MonoBehaviour
     {
         // With no player transform the coin counts as reached and is collected at once.
         if(playerTransfrom == null)
-            this.playerReached = true;
+            playerReached = true;
 
         if (playerDistance <= radius && !playerReached)
         {

@@ -193,8 +193,7 @@ public class DeathEvent : MonoBehaviour
         }
         // A 1 second scaled delay lets the death play out before OnDeath pauses time.
         playerDeath.OnDeath();
-        float Ud = 1f;
-        Invoke(nameof(GameIsOver), Ud);
+        Invoke(nameof(GameIsOver), 1f);
     }
 
     private void GameIsOver()

@@ -26,7 +26,7 @@ public class JumpObstacle : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.transform.Translate(Vector2.left * universalSpeed.speed * Time.deltaTime);
+        transform.Translate(Vector2.left * universalSpeed.speed * Time.deltaTime);
         playerDistance = Mathf.Abs(playerTransform.position.x - transform.position.x);
         // Within 0.5 units on x; the player counts as touching only when its z is 0.
         if (playerDistance <= tickNess)

@@ -65,7 +65,6 @@ public class Move : MonoBehaviour
 
     private void SetRunSoundPitch()
     {
-        var _ = inputReader.moveInput.magnitude;
     }
 
     private void SetMoveSpeed()

@@ -21,7 +21,7 @@ public class PlayerOutOfScreen : MonoBehaviour
     private void Update()
     {
         print(boundry.negativeXValue);
-        if (this.gameObject.transform.position.x - boundry.negativeXValue < loseXValue)
+        if (transform.position.x - boundry.negativeXValue < loseXValue)
         {
             move.enabled = false;
             jump.enabled = false;

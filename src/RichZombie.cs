@@ -16,23 +16,23 @@ public class RichZombie : MonoBehaviour
 
     private void OnEnable()
     {
-        this.hasReached = false;
+        hasReached = false;
     }
 
 
     private void Start()
     {
-        this.playerTransform = Refrences.current.player.transform;
-        this.wallet = FindObjectOfType<PlayerWallet>();
-        this.animator = GetComponentInChildren<Animator>();
+        playerTransform = Refrences.current.player.transform;
+        wallet = FindObjectOfType<PlayerWallet>();
+        animator = GetComponentInChildren<Animator>();
     }
 
     void Update()
     {
-        if (Vector2.Distance(this.playerTransform.position, this.transform.position) <= this.minimumDistance)
-            if (!this.hasReached)
+        if (Vector2.Distance(playerTransform.position, transform.position) <= minimumDistance)
+            if (!hasReached)
             {
-                this.hasReached = true;
+                hasReached = true;
                 AudioManager.current.Play("Buy", this);
                 StartCoroutine("OnReach");
             }
@@ -40,9 +40,9 @@ public class RichZombie : MonoBehaviour
 
     private IEnumerator OnReach()
     {
-        this.animator.Play(this.deathAnimHash);
-        this.wallet.AddCoin(this.coinValue, false, true);
+        animator.Play(deathAnimHash);
+        wallet.AddCoin(coinValue, false, true);
         yield return new WaitForSeconds(0.7f);
-        this.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

@@ -61,10 +61,9 @@ public class SpikeAndBruce : MonoBehaviour
         float angle = Mathf.Atan2(lookAt.y, lookAt.x) * Mathf.Rad2Deg;
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
-        float tmp = lookAt.x;
         if (!isBruce)
             return;
-        if (tmp > 0)
+        if (lookAt.x > 0)
         {
             spriteRenderer.flipY = false;
         }

@@ -32,7 +32,7 @@ public class StaticObjectMovmentAndDisable : MonoBehaviour
         {
             // The offset multiplies speed instead of adding to it; the default -14 makes the
             // object move right at 14 times the world speed.
-            transform.transform.Translate(Vector2.left * universalSpeed.speed * (hasSpeedOffset ? speedOffset : 1) * Time.deltaTime);
+            transform.Translate(Vector2.left * universalSpeed.speed * (hasSpeedOffset ? speedOffset : 1) * Time.deltaTime);
         }
 
         if (dontDestroy) return;
