@@ -95,11 +95,11 @@ public class EnemySpawner : MonoBehaviour
     void SetLevelIndex()
     {
         level = 1;
-        var lvl = PlayerData.current;
+        var playerData = PlayerData.current;
 
-        if(lvl != null && lvl.hasCheckPoint && !lvl.checkPointUsed)
+        if(playerData != null && playerData.hasCheckPoint && !playerData.checkPointUsed)
         {
-            level = lvl.GetCheckPointLevelIndexAndSetUniversalSpeed();
+            level = playerData.GetCheckPointLevelIndexAndSetUniversalSpeed();
         }
     }
 
@@ -388,20 +388,20 @@ public class EnemySpawner : MonoBehaviour
     public void SpawnBirdZombie()
     {
         int index = Random.Range(0, 4);
-        var thinZombie = UniversalPool.current.GiveMeObject(PooledObject.BirdZombie);
+        var birdZombie = UniversalPool.current.GiveMeObject(PooledObject.BirdZombie);
         switch (index)
         {
             case 0:
-                thinZombie.transform.position = upSpawnPosPoints[Random.Range(0, upSpawnPosPoints.Count)].position;
+                birdZombie.transform.position = upSpawnPosPoints[Random.Range(0, upSpawnPosPoints.Count)].position;
                 break;
             case 1:
-                thinZombie.transform.position = downSpawnPosPoints[Random.Range(0, downSpawnPosPoints.Count)].position;
+                birdZombie.transform.position = downSpawnPosPoints[Random.Range(0, downSpawnPosPoints.Count)].position;
                 break;
             case 2:
-                thinZombie.transform.position = rightSpawnPosPoints[Random.Range(0, rightSpawnPosPoints.Count)].position;
+                birdZombie.transform.position = rightSpawnPosPoints[Random.Range(0, rightSpawnPosPoints.Count)].position;
                 break;
             case 3:
-                thinZombie.transform.position = leftSpawnPosPoints[Random.Range(0, leftSpawnPosPoints.Count)].position;
+                birdZombie.transform.position = leftSpawnPosPoints[Random.Range(0, leftSpawnPosPoints.Count)].position;
                 break;
         }
     }

@@ -322,10 +322,10 @@ public class EnvironmentSpawner : MonoBehaviour
             // each coin's Y at X = 10.
             yield return new WaitForSeconds(delay * universalSpawnScale);
 
-            float home = pattersList[random].Evaluate(index);
+            float coinY = pattersList[random].Evaluate(index);
 
             //one from pool move to 10 unit to rigth - random Y 
-            UniversalPool.current.GiveMeObject(PooledObject.Coin).transform.position = new Vector2(10, home);
+            UniversalPool.current.GiveMeObject(PooledObject.Coin).transform.position = new Vector2(10, coinY);
 
             index += .1f;
         }

@@ -420,13 +420,13 @@ public class Gun : MonoBehaviour
             return;
         }
 
-        var gunhandPos = targetEnemy.transform.position;
-        gunhandPos.z = 0;
+        var toEnemy = targetEnemy.transform.position;
+        toEnemy.z = 0;
         var fireCornerPos = (Vector2)transform.position;
-        gunhandPos.x -= fireCornerPos.x;
-        gunhandPos.y -= fireCornerPos.y;
+        toEnemy.x -= fireCornerPos.x;
+        toEnemy.y -= fireCornerPos.y;
 
-        var angle = Mathf.Atan2(gunhandPos.y, gunhandPos.x) * Mathf.Rad2Deg;
+        var angle = Mathf.Atan2(toEnemy.y, toEnemy.x) * Mathf.Rad2Deg;
 
         if (itsFerri)
         {

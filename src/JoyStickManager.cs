@@ -55,14 +55,14 @@ public class JoyStickManager : MonoBehaviour
         if (touchedFinger == movmentFinger)
         {
             // Movement radius is half the joystick width, 150 px for the 300x300 size.
-            float joyStickHalfHieght = joyStickSize.x / 2;
+            float joyStickRadius = joyStickSize.x / 2;
 
             Touch currentTouch = touchedFinger.currentTouch;
             Vector2 knobPosition;
             // Beyond the radius, the knob is clamped onto the circle edge in the drag direction.
-            if (Vector2.Distance(currentTouch.screenPosition, floatingJoyStick.rectTransfrom.anchoredPosition) > joyStickHalfHieght)
+            if (Vector2.Distance(currentTouch.screenPosition, floatingJoyStick.rectTransfrom.anchoredPosition) > joyStickRadius)
             {
-                knobPosition = (currentTouch.screenPosition - floatingJoyStick.rectTransfrom.anchoredPosition).normalized * joyStickHalfHieght;
+                knobPosition = (currentTouch.screenPosition - floatingJoyStick.rectTransfrom.anchoredPosition).normalized * joyStickRadius;
             }
             else
             {
@@ -74,7 +74,7 @@ public class JoyStickManager : MonoBehaviour
 
             // Normalized by the radius, so each axis is in -1..1, e.g. a 75 px drag right gives x
             // 0.5.
-            movmentAmount = knobPosition / joyStickHalfHieght;
+            movmentAmount = knobPosition / joyStickRadius;
         }
     }
     private void HandleFingerUp(Finger lostFinger)

@@ -72,7 +72,7 @@ public class KidBoss : MonoBehaviour
             }
         }
 
-        var spit = Instantiate(spitFallGroup);
-        spitFallGroupList.Add(spit);
+        var newSpitFallGroup = Instantiate(spitFallGroup);
+        spitFallGroupList.Add(newSpitFallGroup);
     }
 }

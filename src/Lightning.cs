@@ -73,17 +73,17 @@ public class Lightning : MonoBehaviour
             animator = GetComponentInChildren<Animator>();
         }
 
-        var target = Targeter.current;
+        var targeter = Targeter.current;
 
         // With no enemy to hit the strike switches itself off before doing anything.
-        if (target.unTargetedEnemiesList.Count == 0)
+        if (targeter.unTargetedEnemiesList.Count == 0)
         {
             gameObject.SetActive(false);
             return;
 
         }
 
-        this.target = target.unTargetedEnemiesList[Random.Range(0, target.unTargetedEnemiesList.Count)];
+        target = targeter.unTargetedEnemiesList[Random.Range(0, targeter.unTargetedEnemiesList.Count)];
         StartCoroutine("DoLightning");
 
     }

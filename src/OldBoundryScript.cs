@@ -9,8 +9,8 @@ public class OldBoundryScript : MonoBehaviour
     [SerializeField] float fromUp = 3f;
     private Vector2 screenBoundry;
     private Vector2 spriteBoundry;
-    private float screenXBoundryDividedByTwenty;
-    private float screenYBoundryDividedByTwenty;
+    private float screenXBoundryDividedByTen;
+    private float screenYBoundryDividedByTen;
 
     void Awake()
     {
@@ -22,10 +22,9 @@ public class OldBoundryScript : MonoBehaviour
         spriteBoundry.x = GetComponent<SpriteRenderer>().bounds.size.x / 2;
         spriteBoundry.y = GetComponent<SpriteRenderer>().bounds.size.y / 2;
 
-        // Despite the name this is a tenth of the half-extent, so a margin of 3 keeps the object
-        // 30% in from that edge.
-        screenXBoundryDividedByTwenty = screenBoundry.x / 10;
-        screenYBoundryDividedByTwenty = screenBoundry.y / 10;
+        // A tenth of the half-extent, so a margin of 3 keeps the object 30% in from that edge.
+        screenXBoundryDividedByTen = screenBoundry.x / 10;
+        screenYBoundryDividedByTen = screenBoundry.y / 10;
     }
 
     private void LateUpdate()
@@ -41,11 +40,11 @@ public class OldBoundryScript : MonoBehaviour
         // Each bound is shrunk by the margin and by half the sprite size so the whole sprite stays
         // inside, not just its pivot.
         newPosition.x = Mathf.Clamp(newPosition.x, -screenBoundry.x + (fromLeft *
-        screenXBoundryDividedByTwenty) + spriteBoundry.x, screenBoundry.x - (fromRight *
-        screenXBoundryDividedByTwenty) - spriteBoundry.x);
+        screenXBoundryDividedByTen) + spriteBoundry.x, screenBoundry.x - (fromRight *
+        screenXBoundryDividedByTen) - spriteBoundry.x);
         newPosition.y = Mathf.Clamp(newPosition.y, -screenBoundry.y + (fromDown *
-        screenYBoundryDividedByTwenty) + spriteBoundry.y, screenBoundry.y - (fromUp * 
-        screenYBoundryDividedByTwenty) - spriteBoundry.y);
+        screenYBoundryDividedByTen) + spriteBoundry.y, screenBoundry.y - (fromUp * 
+        screenYBoundryDividedByTen) - spriteBoundry.y);
 
         transform.position = newPosition;
     }

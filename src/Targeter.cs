@@ -9,7 +9,7 @@ public class Targeter : MonoBehaviour
 {
     public static Targeter current;
 
-    private float minimumTargetingDistance = 6f;
+    private float maximumTargetingDistance = 6f;
 
     [field: SerializeField]
     public EnemyDeath leftSideClosestEnemy { get; private set; }
@@ -63,13 +63,10 @@ public class Targeter : MonoBehaviour
                 continue;
             }
             // Enemies beyond the targeting distance are never a closest target on either side.
-            if (Vector2.Distance(transform.position, enemy.transform.position) > minimumTargetingDistance)
+            if (Vector2.Distance(transform.position, enemy.transform.position) > maximumTargetingDistance)
             {
                 continue;
             }
-
-            if (enemy == null)
-                continue;
 
             // An enemy at exactly the same x counts as right side.
             if ((enemy.transform.position - transform.position).x >= 0)

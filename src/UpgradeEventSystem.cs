@@ -51,7 +51,7 @@ public class UpgradeEventSystem : MonoBehaviour
     /// </summary>
     public void OnEventOver()
     {
-        //Deactive Upgrade UIManager.current..
+        //Deactive Upgrade UI..
         MenuManager.current.DeActiveUpgradeCanvas();
 
         //Reset The time

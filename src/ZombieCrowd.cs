@@ -12,7 +12,7 @@ public class ZombieCrowd : MonoBehaviour
     [Header("Variables")]
     float enteranceDuration = 2;
     float enteranceFromThisXFar = -13;
-    float forwardMoveSpeed = 60;
+    float forwardMoveDuration = 60;
     float xFollowRange = 5;
     float checkForNoZombieRate = 2;
 
@@ -43,8 +43,8 @@ public class ZombieCrowd : MonoBehaviour
 
         transform.DOMoveX(initialPos.x, enteranceDuration).From(enteranceFromThisXFar);
 
-        // Named speed, but it is the duration: 60 seconds to reach x 15, then the crowd disables.
-        transform.DOMoveX(15, forwardMoveSpeed).SetDelay(enteranceDuration).OnComplete(DisableCrowd);
+        // 60 seconds to reach x 15, then the crowd disables.
+        transform.DOMoveX(15, forwardMoveDuration).SetDelay(enteranceDuration).OnComplete(DisableCrowd);
 
         CancelInvoke();
         // Checks every 2 seconds whether all zombies are inactive.
