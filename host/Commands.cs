@@ -19,7 +19,7 @@ public static class Commands
 
     static Commands()
     {
-        Application.Quitting += () => HasQuit = true;
+        Application.quitting += () => HasQuit = true;
         World.ResetDone += () => HasQuit = false;
     }
 

@@ -7,7 +7,7 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>Raised by Quit after OnApplicationQuit has run on every object: the host ends on it.</summary>
-        public static event Action Quitting;
+        public static event Action quitting;
 
         public static bool isEditor => false;
 
@@ -28,7 +28,7 @@ namespace UnityEngine
         public static void Quit()
         {
             World.SendToAll("OnApplicationQuit");
-            Quitting?.Invoke();
+            quitting?.Invoke();
         }
 
         /// <summary>Nothing is opened: the address is logged.</summary>
